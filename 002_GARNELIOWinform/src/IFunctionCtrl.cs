@@ -1,0 +1,10 @@
+namespace GARNELIO.Winform
+{
+    /// <summary>
+    /// Updates the enabled state of the function buttons.
+    /// </summary>
+    interface IFunctionCtrl
+    {
+        void SetFuncBtnState();
+    }
+}

@@ -1,0 +1,14 @@
+namespace GARNELIO.Winform
+{
+    /// <summary>
+    /// Targets of keyboard shortcuts.
+    /// </summary>
+    interface IShortKeyUsable
+    {
+        void Save();
+
+        void Quit();
+
+        void Find();
+    }
+}
