@@ -1,6 +1,5 @@
 using System;
 using Castle.ActiveRecord;
-using Castle.ActiveRecord.Queries;
 using Light.Framework.Model;
 using System.ComponentModel;
 using Light.Utility;

@@ -293,13 +293,13 @@ namespace GARNELIO.Common.Model
 		}
 
 		/// <summary>
-		/// 电表起止度
+		/// 水表抄底
 		/// </summary>
 		[Property]
-		[ImportField("电表抄底（度）")]
+		[ImportField("水表抄底（立方）")]
 		public decimal LastWaterQuantity { get; set; }
 
-		[ImportField("水表抄底（立方）")]
+		[ImportField("电表抄底（度）")]
 		[Property]
 		public decimal LastPowerQuantity { get; set; }
 		/// <summary>

@@ -1,114 +1,238 @@
-using System;
+using System.ComponentModel;
 using Light.Framework.Model;
 using Light.Utility;
 using Castle.ActiveRecord;
-using System.ComponentModel;
 
 namespace GARNELIO.Common.Model
 {
-    [DisplayName("系统设置")]
-    [ActiveRecord]
-    [Traceable]
+    /// <summary>
+    /// 系统设置
+    /// </summary>
+    [ActiveRecord, DisplayName("系统设置")]
+    [Traceable()]
     public class Settings : Entity
     {
         /// <summary>
-        /// These are the defaults for a new settings record: rent collected on the first, reminders
-        /// one day before the contract ends, and deposit and penalty multipliers of 1.
+        /// Defaults for a new settings record: payment day 1, contract warning 1, water 6 yuan per
+        /// ton, power 1 yuan per kWh, deposit of one month's rent, rent paid for at most one month,
+        /// and a default tenant password. Loading a stored record replaces these values.
         /// </summary>
         public Settings()
         {
-            // Receipt.TimeReceipt uses DayReceived - 1 as a day offset within the month and treats
-            // values below 1 as 1.
             DayReceived = 1;
             ContractExpire = 1;
-            // Receipts carry their own WaterPrice and PowerPrice, and their Water and Power
-            // amounts use those, not these settings.
             WaterPrice = 6;
             PowerPrice = 1;
             DepositRate = 1;
             PayRate = 1;
+            
             Password = "88888888";
         }
 
-        /// <summary> 地址
+        private string address;
+
+        /// <summary>
+        /// 公司地址
         /// </summary>
         [Property]
-        public string Address { get; set; }
+        public string Address
+        {
+            get { return address; }
+            set { address = value; }
+        }
 
-        /// <summary> 水费单价
+        private decimal waterPrice;
+
+        /// <summary>
+        /// 水费（元/吨）
         /// </summary>
         [Property]
-        public Decimal WaterPrice { get; set; }
+        public decimal WaterPrice
+        {
+            get { return waterPrice; }
+            set { waterPrice = value; }
+        }
 
-        /// <summary> 电费单价
+        private decimal powerPrice;
+
+        /// <summary>
+        /// 电费（元/度）
         /// </summary>
         [Property]
-        public Decimal PowerPrice { get; set; }
+        public decimal PowerPrice
+        {
+            get { return powerPrice; }
+            set { powerPrice = value; }
+        }
 
-        /// <summary> 电视费
+        private decimal tv;
+
+        /// <summary>
+        /// 电视费
         /// </summary>
         [Property]
-        public Decimal TV { get; set; }
+        public decimal TV
+        {
+            get { return tv; }
+            set { tv = value; }
+        }
 
-        /// <summary> 宽带费
+        private decimal network;
+
+        /// <summary>
+        /// 网络费
         /// </summary>
         [Property]
-        public Decimal Network { get; set; }
+        public decimal Network
+        {
+            get { return network; }
+            set { network = value; }
+        }
 
-        /// <summary> 垃圾费
+        private decimal garbage;
+
+        /// <summary>
+        /// 垃圾费
         /// </summary>
         [Property]
-        public Decimal Garbage { get; set; }
+        public decimal Garbage
+        {
+            get { return garbage; }
+            set { garbage = value; }
+        }
 
-        /// <summary> 管理费
+        private decimal management;
+
+        /// <summary>
+        /// 管理费
         /// </summary>
         [Property]
-        public Decimal Management { get; set; }
+        public decimal Management
+        {
+            get { return management; }
+            set { management = value; }
+        }
 
-        /// <summary> 合同到期前提示天数
+        private int contractExpire;
+
+        /// <summary>
+        /// 合同到期预警时间
         /// </summary>
         [Property]
-        public int ContractExpire { get; set; }
+        public int ContractExpire
+        {
+            get { return contractExpire; }
+            set { contractExpire = value; }
+        }
 
-        /// <summary> 收租日期
+        /// <summary>
+        /// Day of the month, defaulting to 1. No range is checked here.
+        /// </summary>
+        private int dayReceived;
+
+        /// <summary>
+        /// 每月几号领取
         /// </summary>
         [Property]
-        public int DayReceived { get; set; }
+        public int DayReceived
+        {
+            get { return dayReceived; }
+            set { dayReceived = value; }
+        }
 
-        /// <summary> 押金倍数
+        /// <summary>
+        /// Counted in months of rent, not as money. The default of 1 means one month.
+        /// </summary>
+        private int depositRate;
+
+        /// <summary>
+        /// 押金属于房租的多少个月
         /// </summary>
         [Property]
-        public int DepositRate { get; set; }
+        public int DepositRate
+        {
+            get { return depositRate; }
+            set { depositRate = value; }
+        }
 
-        /// <summary> 违约金倍数
+        /// <summary>
+        /// The most months of rent one payment may cover. No lower or upper bound is checked here.
+        /// </summary>
+        private int payRate;
+
+        /// <summary>
+        /// 交房租最多支持几个月
         /// </summary>
         [Property]
-        public int PayRate { get; set; }
+        public int PayRate
+        {
+            get { return payRate; }
+            set { payRate = value; }
+        }
 
-        /// <summary> 行政区划
+        private string area;
+
+        /// <summary>
+        /// 区域
         /// </summary>
         [Property]
-        public string Area { get; set; }
+        public string Area
+        {
+            get { return area; }
+            set { area = value; }
+        }
 
-        /// <summary> 总楼层数
+        private int floorTotal;
+
+        /// <summary>
+        /// 楼层总数
         /// </summary>
         [Property]
-        public int FloorTotal { get; set; }
+        public int FloorTotal
+        {
+            get { return floorTotal; }
+            set { floorTotal = value; }
+        }
 
-        /// <summary> 软件管理密码
+        /// <summary>
+        /// Stored in column FPassword as the plain string set here.
+        /// </summary>
+        private string password;
+
+        /// <summary>
+        /// 租户使用的默认密码
         /// </summary>
         [Property("FPassword")]
-        public string Password { get; set; }
+        public string Password
+        {
+            get { return password; }
+            set { password = value; }
+        }
 
-        /// <summary> 收据签字人
+        private string signerName;
+
+        /// <summary>
+        /// 合同签字人姓名
         /// </summary>
         [Property]
-        public string SignerName { get; set; }
+        public string SignerName
+        {
+            get { return signerName; }
+            set { signerName = value; }
+        }
 
-        /// <summary> 收据签字人联系电话
+        private string signerPhone;
+
+        /// <summary>
+        /// 合同签字人手机号码
         /// </summary>
         [Property]
-        public string SignerPhone { get; set; }
+        public string SignerPhone
+        {
+            get { return signerPhone; }
+            set { signerPhone = value; }
+        }
 
     }
+
 }

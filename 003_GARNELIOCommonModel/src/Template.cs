@@ -1,72 +1,118 @@
-using System;
-using Castle.ActiveRecord;
-using Light.Framework.Model;
-using Light.Utility;
 using System.ComponentModel;
+using Light.Framework.Model;
+using Castle.ActiveRecord;
+using Light.Utility;
+
 
 namespace GARNELIO.Common.Model
 {
     /// <summary>
     /// 打印模板
     /// </summary>
-    [ActiveRecord]
-    [DisplayName("打印模板")]
-    [Traceable]
+    [ActiveRecord(), DisplayName("打印模板")]
+    [Traceable()]
     public class Template : Entity
     {
         /// <summary>
-        /// 模板名
+        /// Stored in column FName.
         /// </summary>
-        [Property("FName"),
-        Light.Utility.Searchable,
-        DisplayName("模板名称")]
-        public string Name { get; set; }
+        private string name;
 
         /// <summary>
-        /// Name and Content map to the columns FName and FContent, so renaming either property does
-        /// not move its data.
+        /// 名称
         /// </summary>
-        [Property("FContent"),
-        DisplayName("模板主体"),
-        Searchable]
-        public string Content { get; set; }
-
-        [Property,
-        DisplayName("备注"),
-        Searchable]
-        public string Remark { get; set; }
+        [Searchable()]
+        [Property("FName")]
+        [DisplayName("模板名称")]
+        public string Name
+        {
+            get { return name; }
+            set { name = value; }
+        }
 
         /// <summary>
-        /// 应用类型
+        ///用于类别的描述
         /// </summary>
-        [Property]
-        public TemplateUseAt UseAt { get; set; }
-
-        /// <summary>
-        /// 是不是系统自带
-        /// </summary>
-        [Property]
-        public bool IsSystem { get; set; }
-
-        /// <summary>
-        /// 是否是默认模板
-        /// </summary>
-        [Property]
-        public bool IsDefault { get; set; }
-
-
-        /// <summary>
-        /// 应用地方的文字描述
-        /// </summary>
+        [DisplayName("类别")]
         public string UseAtDesc
         {
-            // Read-only and without [Property], so it is computed on each read and never stored.
             get
             {
-                // The boxing cast is needed because EnumHelper takes an Enum rather than
-                // TemplateUseAt.
-                return EnumHelper.GetEnumDesc((Enum)UseAt);
+                // Worked out from UseAt on each read. Nothing is stored for it.
+                return EnumHelper.GetEnumDesc(UseAt);
             }
         }
+
+        /// <summary>
+        /// Stored in column FContent and searchable under the label "模板主体".
+        /// </summary>
+        private string content;
+
+        /// <summary>
+        /// 模板内容
+        /// </summary>
+        [Property("FContent")]
+        [Searchable("模板主体")]
+        public string Content
+        {
+            get { return content; }
+            set { content = value; }
+        }
+
+        private string remark;
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        [Property]
+        [Searchable()]
+        [DisplayName("备注")]
+        public string Remark
+        {
+            get { return remark; }
+            set { remark = value; }
+        }
+
+        private TemplateUseAt useAt;
+
+        /// <summary>
+        /// 适用于什么场合
+        /// </summary>
+        [Property]
+        public TemplateUseAt UseAt
+        {
+            get { return useAt; }
+            set { useAt = value; }
+        }
+
+        private bool isSystem;
+
+        /// <summary>
+        /// 是否是系统模板
+        /// </summary>
+        [Property]
+        public bool IsSystem
+        {
+            get { return isSystem; }
+            set { isSystem = value; }
+        }
+
+        /// <summary>
+        /// IsSystem and IsDefault are stored on their own. This class does not check how many
+        /// templates are default for one UseAt.
+        /// </summary>
+        private bool isDefault;
+
+        /// <summary>
+        /// 是否是默认的格式
+        /// </summary>
+
+      [Property]
+        public bool IsDefault
+        {
+            get { return isDefault; }
+            set { isDefault = value; }
+        }
     }
+
 }

@@ -7,11 +7,9 @@ using GARNELIO.Common.Model;
 using Light.Framework.Component;
 using NHibernate.Criterion;
 using Light.Framework.Model;
-using Castle.Services.Transaction;
 using Light.Utility;
 using GARNELIO.Common;
 using Light.Utility.Security;
-using Castle.ActiveRecord.Framework;
 using Castle.ActiveRecord;
 
 namespace GARNELIO.Component
@@ -30,7 +28,7 @@ namespace GARNELIO.Component
             var dc = DetachedCriteria.For<Contract>().CreateAlias("Room", "r");
             ICriterion exp = Expression.Eq("r.RoomNumber", roomNumber);
             exp = Expression.And(exp, Expression.Eq("r.Address", address));
-            exp = Expression.And(exp, Expression.Not(Expression.Eq("Status", ContractStatus.Close)));
+            exp = Expression.And(exp, Expression.Not(Expression.Eq("Status", ContractStatus.Stoped)));
             exp = Expression.And(exp, Expression.Eq("Organization", ServerApplication.Organization));            
             dc.Add(exp);
             // Ordering by ID descending makes FindFirst return the most recent match.
@@ -42,7 +40,7 @@ namespace GARNELIO.Component
         {
             // A room that is not free is rejected before anything is saved, and the message names
             // its current status.
-            if (obj != null && (obj.Room != null) && obj.Room.Status != RoomStatus.Free)            
+            if (obj != null && (obj.Room != null) && obj.Room.Status != RoomStatus.Empty)            
                 return new OperateResult
                 {
                     IsSucced = false,
@@ -51,15 +49,15 @@ namespace GARNELIO.Component
             // The customer must be saved or resolved first so the contract refers to a persisted
             // customer.
             SaveCustomer(obj);
-            if (obj.Status == ContractStatus.Book)
+            if (obj.Status == ContractStatus.Booked)
             {                
                 obj.Room.Status = RoomStatus.Booked;
             }
             else
             {
                 // Any status other than Book is forced to Normal, and the room is marked as held.
-                obj.Status = ContractStatus.Normal;
-                obj.Room.Status = RoomStatus.Holded;
+                obj.Status = ContractStatus.Using;
+                obj.Room.Status = RoomStatus.Rented;
             }
             string pwd = ServerHelper.Settings.Password;
             // The room password defaults to the settings password, but the customer's phone number
@@ -123,22 +121,22 @@ namespace GARNELIO.Component
             {
                 // The previous room is freed and flushed at once, before the new room's status is
                 // set.
-                obj.LastRoom.Status = RoomStatus.Free;
+                obj.LastRoom.Status = RoomStatus.Empty;
                 obj.LastRoom.UpdateAndFlush();
             }
-            if (obj.Status == ContractStatus.Normal)
+            if (obj.Status == ContractStatus.Using)
             {                
-                obj.Room.Status = RoomStatus.Holded;
+                obj.Room.Status = RoomStatus.Rented;
             }
-            else if (obj.Status == ContractStatus.Book)
+            else if (obj.Status == ContractStatus.Booked)
             {
                 obj.Room.Status = RoomStatus.Booked;
             }
-            else if (obj.Status == ContractStatus.Close && (obj.TimeStoped == default(DateTime) || obj.TimeStoped == null))
+            else if (obj.Status == ContractStatus.Stoped && (obj.TimeStoped == default(DateTime) || obj.TimeStoped == null))
             {
                 isClose = true;
                 IReceiptComponent rc = ServerApplication.ComponentFactory.Create<IReceiptComponent>();
-                var ll = rc.GetByRoom(obj.Room, ReceiptStatus.Wait);
+                var ll = rc.GetByRoom(obj.Room, ReceiptStatus.UnPay);
                 if (ll != null && ll.Count > 0)
                 {
                     return new OperateResult { IsSucced = false, Message = string.Format("房间{0}有待收租金，请先完成收租！", obj.Room.RoomNumber) };
@@ -174,7 +172,7 @@ namespace GARNELIO.Component
 
         private static void ResetRoom(Room room)
         {
-            room.Status = RoomStatus.Free;
+            room.Status = RoomStatus.Empty;
             room.TimeReceipt = default(DateTime);
             room.LastCustomerName = null;
             room.LastCustomerPhone = null;
@@ -203,9 +201,9 @@ namespace GARNELIO.Component
                 {
                     exp = Expression.And(exp, Expression.Not(Expression.In("Room", rooms.ToArray())));
                 }                
-                exp = Expression.And(exp, Expression.Eq("Status", ContractStatus.Normal));
+                exp = Expression.And(exp, Expression.Eq("Status", ContractStatus.Using));
             }
-            exp = Expression.And(exp, Expression.Not(Expression.Eq("Status", ContractStatus.Close)));
+            exp = Expression.And(exp, Expression.Not(Expression.Eq("Status", ContractStatus.Stoped)));
             return Search(exp, pageIndex, pageSize, out totalResult);
         }
 

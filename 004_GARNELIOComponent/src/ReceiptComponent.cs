@@ -87,7 +87,7 @@ namespace GARNELIO.Component
                 obj.Room.TimeReceipt = dt;
                 obj.TimeCreated = DateTime.Now;
                 obj.TimeUpdated = DateTime.Now;
-                obj.Status = ReceiptStatus.Posted;
+                obj.Status = ReceiptStatus.UnPay;
                 obj.Creater = (Light.Framework.Model.User)ServerApplication.User;
                 obj.Receiver = (Light.Framework.Model.User)ServerApplication.User;
                 obj.TimeReceipt = obj.Room.TimeReceipt;
@@ -134,7 +134,7 @@ namespace GARNELIO.Component
         {
             //只查询已录入数据
             NHibernate.Criterion.ICriterion crit = NHibernate.Criterion.Restrictions.And(
-                NHibernate.Criterion.Restrictions.Eq("Status", ReceiptStatus.Posted), GetCriterion(args));
+                NHibernate.Criterion.Restrictions.Eq("Status", ReceiptStatus.UnPay), GetCriterion(args));
 
             if (ServerApplication.User.IsGuest)
             {
@@ -171,7 +171,7 @@ namespace GARNELIO.Component
         {
             //只查询已交数据
             NHibernate.Criterion.ICriterion crit = NHibernate.Criterion.Restrictions.And(
-                NHibernate.Criterion.Restrictions.Eq("Status", ReceiptStatus.Prited), GetCriterion(args));
+                NHibernate.Criterion.Restrictions.Eq("Status", ReceiptStatus.Paid), GetCriterion(args));
 
             if (ServerApplication.User.IsGuest)
             {
@@ -247,7 +247,7 @@ namespace GARNELIO.Component
         public IList<Receipt> GetAllHistory(int? year)
         {
             NHibernate.Criterion.ICriterion crit = NHibernate.Criterion.Restrictions.And(
-                NHibernate.Criterion.Restrictions.Eq("Status", ReceiptStatus.Prited), GetCriterion(null));
+                NHibernate.Criterion.Restrictions.Eq("Status", ReceiptStatus.Paid), GetCriterion(null));
 
             if (ServerApplication.User.IsGuest)
             {
@@ -352,7 +352,7 @@ namespace GARNELIO.Component
                 model.WaterPrice = obj.WaterPrice;
                 model.PowerPrice = obj.PowerPrice;
                 model.TimeStart = DateTime.Now;
-                model.Status = ContractStatus.Enable;
+                model.Status = ContractStatus.Using;
                 com.Create(model);
             }
             else

@@ -2,7 +2,6 @@ using System;
 using GARNELIO.Common.Contract;
 using System.Data;
 using GARNELIO.Common.Model;
-using Castle.Services.Transaction;
 using Light.Framework.Castle;
 using Light.Utility;
 using Light.Framework.Model;

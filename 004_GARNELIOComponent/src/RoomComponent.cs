@@ -9,7 +9,6 @@ using Light.Framework.Contract;
 using Light.Framework.Component;
 using Light.Utility;
 using Light.Utility.Security;
-using Light.Utility.Serialize;
 
 using GARNELIO.Common;
 using GARNELIO.Common.Model;
@@ -73,7 +72,7 @@ namespace GARNELIO.Component
             }
             else
             {
-                obj.Status = RoomStatus.FreeRent;
+                obj.Status = RoomStatus.Empty;
                 result = base.Create(obj);
             }
 
@@ -131,24 +130,24 @@ namespace GARNELIO.Component
             NHibernate.Criterion.ICriterion crit = NHibernate.Criterion.Expression.Sql("1=1");
 
             //添加筛选条件
-            if (Enum.IsDefined(typeof(RoomStatus), RoomStatus) && RoomStatus != RoomStatus.None)
+            if (Enum.IsDefined(typeof(RoomStatus), RoomStatus) && RoomStatus != RoomStatus.All)
             {
                 crit = NHibernate.Criterion.Restrictions.And(crit,
                     NHibernate.Criterion.Restrictions.Eq("Status", RoomStatus));
             }
 
-            if (Enum.IsDefined(typeof(RoomModel), RoomModel) && RoomModel != RoomModel.None)
+            if (Enum.IsDefined(typeof(RoomModel), RoomModel) && RoomModel != RoomModel.All)
             {
                 int bedroomQuantity = 0;
                 int livingroomQuantity = 1;
 
                 if (RoomModel == RoomModel.ThreeBedroom)
                     bedroomQuantity = 3;
-                else if (RoomModel == RoomModel.DoubleBedroom)
+                else if (RoomModel == RoomModel.TwoBedroom)
                     bedroomQuantity = 2;
                 else if(RoomModel == RoomModel.OneBedroom)
                     bedroomQuantity = 1;
-                else if (RoomModel == RoomModel.Studio)
+                else if (RoomModel == RoomModel.Single)
                 {
                     bedroomQuantity = 1;
                     livingroomQuantity = 0;
