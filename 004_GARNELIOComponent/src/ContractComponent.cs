@@ -167,6 +167,7 @@ namespace GARNELIO.Component
         public override OperateResult Delete(Contract obj)
         {            
             ResetRoom(obj.Room);
+            obj.Room.Update();
             return base.Delete(obj);
         }
 

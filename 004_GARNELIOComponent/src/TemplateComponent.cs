@@ -56,12 +56,11 @@ namespace GARNELIO.Component
         /// </summary>
         private void SetDefault(Template obj)
         {
+            if (obj.Organization == null) obj.Organization = ServerApplication.User.Organization;
             if (obj.IsDefault)
             {
                 ICriterion exp = Expression.Eq("UseAt", obj.UseAt);
                 exp = Expression.And(exp, Expression.Eq("IsDefault", true));
-                // If Organization is still null at this point, the query matches on a null
-                // organization.
                 exp = Expression.And(exp, Expression.Eq("Organization", obj.Organization));
                 var list = GetAll(exp);
                 foreach (var item in list)
@@ -74,7 +73,6 @@ namespace GARNELIO.Component
                 }
             }
             // IsSystem is always taken from the organization and overrides any value passed in.
-            if (obj.Organization == null) obj.Organization = ServerApplication.User.Organization;
             obj.IsSystem = obj.Organization.IsSystem;
         }
     }

@@ -1,0 +1,94 @@
+using System;
+using System.Data;
+using System.Linq;
+using Light.Framework.Castle;
+using Light.Framework.Model;
+using GARNELIO.Common;
+using GARNELIO.Common.Contract;
+using GARNELIO.Common.Model;
+using Xunit;
+
+namespace GARNELIO.Tests
+{
+    public class ReceiptTests
+    {
+        private readonly User user = TestDb.NewLandlord();
+        private readonly IReceiptComponent receipts = TestDb.Create<IReceiptComponent>();
+        private readonly IRoomComponent rooms = TestDb.Create<IRoomComponent>();
+
+        private Receipt Bill(string number)
+        {
+            var bill = new Receipt
+            {
+                Room = new Room { RoomNumber = number, Address = "幸福路3号", Price = 900, LastCustomerName = "张三" },
+                Basic = 900, WaterPrice = 5, PowerPrice = 1.2m,
+                LastWaterQuantity = 10, WaterQuantity = 20, LastPowerQuantity = 100, PowerQuantity = 150
+            };
+            Assert.True(receipts.Create(bill).IsSucced);
+            return bill;
+        }
+
+        [Fact]
+        public void BillForANewRoomCreatesTheRoomAndAContract()
+        {
+            var bill = receipts.Get(Bill("c301").ID);
+
+            Assert.Equal(ReceiptStatus.UnPay, bill.Status);
+            Assert.Equal("张三", bill.CustomerName);
+            Assert.Equal(1010m, bill.Total);
+            Assert.Equal(RoomStatus.Rented, rooms.GetByNumber("幸福路3号", "C301").Status);
+            Assert.Equal(ContractStatus.Using, TestDb.Create<IContractComponent>().GetByRoom("幸福路3号", "C301").Status);
+            var settings = TestDb.Create<ISettingsComponent>().Get();
+            Assert.Equal(new object[] { 5m, 1.2m, "幸福路3号" }, new object[] { settings.WaterPrice, settings.PowerPrice, settings.Address });
+        }
+
+        [Fact]
+        public void SecondBillInTheSameMonthIsRefused()
+        {
+            Bill("C302");
+            var result = receipts.Create(new Receipt { Room = rooms.GetByNumber("幸福路3号", "C302"), Basic = 900 });
+            Assert.False(result.IsSucced);
+            Assert.Equal("房间【C302】在本月已抄录水电费，请不要重复录入！", result.Message);
+        }
+
+        [Fact]
+        public void CollectingStampsTheBillAndCopiesItToTheRoom()
+        {
+            var bill = receipts.Get(Bill("C303").ID);
+            bill.Status = ReceiptStatus.Paid;
+            bill.TimeReceived = DateTime.Today.AddDays(-3);
+            Assert.True(receipts.Update(bill).IsSucced);
+
+            bill = receipts.Get(bill.ID);
+            Assert.True(bill.TimeReceived > DateTime.Now.AddMinutes(-1));
+            Assert.Equal(user.ID, bill.Receiver.ID);
+            var room = rooms.Get(bill.Room.ID);
+            Assert.Equal(new[] { 900m, 20m, 150m }, new[] { room.LastPrice, room.LastWaterQuantity, room.LastPowerQuantity });
+
+            var page = new PageArgs { PageIndex = 1, PageSize = 50 };
+            Assert.Empty(receipts.SearchTable(new SearchArgs(), page).Rows);
+            var history = receipts.SearchHistoryTable(new SearchArgs(), page);
+            Assert.Equal(bill.ID, history.Rows.Cast<DataRow>().Single()["条目ID"]);
+        }
+
+        [Fact]
+        public void UnpaidBillsAreListedAndFoundByNumberAndTotal()
+        {
+            var bill = Bill("C304");
+            var table = receipts.SearchTable(new SearchArgs { { "RoomNumber", "c304" } }, new PageArgs { PageIndex = 1, PageSize = 50 });
+            Assert.Equal(bill.ID, table.Rows.Cast<DataRow>().Single()["条目ID"]);
+            Assert.Equal(bill.ID, receipts.Get("C304", 1010m).ID);
+            Assert.Null(receipts.Get("C304", 1000m));
+        }
+
+        [Fact]
+        public void DeletingMovesTheRoomBackOneMonth()
+        {
+            var bill = Bill("C305");
+            var before = rooms.Get(bill.Room.ID).TimeReceipt;
+            Assert.True(receipts.Delete(bill.ID).IsSucced);
+            Assert.Equal(before.AddMonths(-1), rooms.Get(bill.Room.ID).TimeReceipt);
+            Assert.Null(receipts.Get(bill.ID));
+        }
+    }
+}
