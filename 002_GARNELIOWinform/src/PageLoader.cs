@@ -298,7 +298,7 @@ namespace GARNELIO.Winform
                 // Picks the page with the latest visibility time. For example, with 09:00:05 and
                 // 09:01:10, the 09:01:10 page is shown. On a tie, the first entry in enumeration
                 // order wins.
-                DockContent content = (PageCache_Visiable.FirstOrDefault<KeyValuePair<DockContent, TimeSpan>>(d => d.Value == PageCache_Visiable.Max<KeyValuePair<DockContent, TimeSpan>>(f => f.Value))).Key;
+                DockContent content = (PageCache_Visiable.FirstOrDefault<KeyValuePair<DockContent, TimeSpan>>(d => d.Value == PageCache_Visiable.Max<KeyValuePair<DockContent, TimeSpan>, TimeSpan>(f => f.Value))).Key;
                 // A page may be disposed while it is still in the map, so it is checked before
                 // being shown.
                 if (!(content as Control).IsDisposed)
@@ -370,7 +370,7 @@ namespace GARNELIO.Winform
                     PageCache_Visiable.Remove(sender as DockContent);
                     if (PageCache_Visiable.Count != 0)
                     {
-                        DockContent content = (PageCache_Visiable.FirstOrDefault<KeyValuePair<DockContent, TimeSpan>>(d => d.Value == PageCache_Visiable.Max<KeyValuePair<DockContent, TimeSpan>>(f => f.Value))).Key;
+                        DockContent content = (PageCache_Visiable.FirstOrDefault<KeyValuePair<DockContent, TimeSpan>>(d => d.Value == PageCache_Visiable.Max<KeyValuePair<DockContent, TimeSpan>, TimeSpan>(f => f.Value))).Key;
                         if (!(content as Control).IsDisposed)
                         {
                             content.Show(MainPanel);

@@ -251,7 +251,7 @@ namespace GARNELIO.Winform.Helper
                 // The mapping is loaded once and cached for the process lifetime, so edits to the
                 // file are not seen until restart. The check is not synchronized across threads.
                 if (receiptMapping == null)
-                    receiptMapping = XmlHelper.GetTemplateMapping(TemplateUseAt.单据打印);
+                    receiptMapping = XmlHelper.GetTemplateMapping(TemplateUseAt.ReceiptBill);
                 return receiptMapping;
             }
         }

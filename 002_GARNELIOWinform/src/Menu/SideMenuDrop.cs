@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
-using GARNELIO.Common.Log;
 using GARNELIO.Winform.Const;
 
 namespace GARNELIO.Winform.Menu

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GARNELIO.Winform.CompCreater.Businesss;
 using GARNELIO.Common.Contract;
 using Light.Framework.Castle;
 using Light.Framework;

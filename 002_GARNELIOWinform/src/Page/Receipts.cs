@@ -94,7 +94,7 @@ namespace GARNELIO.Winform.Page {
 
         public override void Print() {
             ITemplateComponent c = ServerApplication.ComponentFactory.Create<ITemplateComponent>();
-            tpl = c.Get(TemplateUseAt.Receipt);
+            tpl = c.Get(TemplateUseAt.ReceiptBill);
             if (tpl == null) {
                 MsgBox.Warning("没有找到可用的打印模板！");
                 return;

@@ -38,7 +38,7 @@ namespace GARNELIO.Winform.Page
 
         public override void Search()
         {
-            this.dgvMain.DataSource = ((IReceiptComponent)IComponent).SearchHistoryTable(this.n.GetSearchArgs(), pageBar.PageArgs);
+            this.dgvMain.DataSource = ((IReceiptComponent)IComponent).SearchHistoryTable(this.searchBar.GetSearchArgs(), pageBar.PageArgs);
             this.dgvMain.Focus();
             this.pageBar.Reset(pageBar.PageArgs.TotalResults);
         }

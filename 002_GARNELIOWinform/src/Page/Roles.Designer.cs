@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Light.Framework;
 using Light.Framework.Contract;
-using Light.Framework.Winform;
 using Light.Framework.Castle;
 
 namespace GARNELIO.Winform.Page

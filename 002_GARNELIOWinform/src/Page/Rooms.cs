@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Light.Framework.Contract;
 using Light.Framework.Castle;
 using Light.Utility;
-using Light.Framework.UI;
 using GARNELIO.Common.Contract;
 
 namespace GARNELIO.Winform.Page
@@ -34,7 +33,7 @@ namespace GARNELIO.Winform.Page
         public override event EventHandler AfterClosedPage;
         #endregion
         #region property
-        public override IComponent IComponent
+        public override Light.Framework.Contract.IComponent IComponent
         {
             get
             {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Light.Framework.Contract;
 using Light.Utility;
-using Light.Framework.UI;
 using Light.Framework.Castle;
 
 namespace GARNELIO.Winform.Page
@@ -31,7 +30,7 @@ namespace GARNELIO.Winform.Page
         public override event EventHandler AfterClosedPage;
         #endregion
         #region property
-        public override IComponent IComponent
+        public override Light.Framework.Contract.IComponent IComponent
         {
             get
             {

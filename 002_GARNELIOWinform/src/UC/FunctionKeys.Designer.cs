@@ -2,8 +2,28 @@ namespace GARNELIO.Winform.UC
 {
     partial class FunctionKeys
     {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
         private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.ToolStrip toolBar_Func;
+        private System.Windows.Forms.ToolStripButton tsBtn_F1;
+        private System.Windows.Forms.ToolStripButton tsBtn_F2;
+        private System.Windows.Forms.ToolStripButton tsBtn_F3;
+        private System.Windows.Forms.ToolStripButton tsBtn_F4;
+        private System.Windows.Forms.ToolStripButton tsBtn_F5;
+        private System.Windows.Forms.ToolStripButton tsBtn_F6;
+        private System.Windows.Forms.ToolStripButton tsBtn_F7;
+        private System.Windows.Forms.ToolStripButton tsBtn_F9;
+        internal System.Windows.Forms.ToolStripButton tsBtn_F8;
+        internal System.Windows.Forms.ToolStripButton tsBtn_F10;
+        internal System.Windows.Forms.ToolStripButton tsBtn_F11;
+        internal System.Windows.Forms.ToolStripButton tsBtn_F12;
 
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -13,8 +33,12 @@ namespace GARNELIO.Winform.UC
             base.Dispose(disposing);
         }
 
-        #region Component Designer generated code
+        #region 组件设计器生成的代码
 
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
         private void InitializeComponent()
         {
             this.toolBar_Func = new System.Windows.Forms.ToolStrip();
@@ -165,22 +189,9 @@ namespace GARNELIO.Winform.UC
             this.toolBar_Func.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
+
         }
 
         #endregion
-
-        private System.Windows.Forms.ToolStrip toolBar_Func;
-        private System.Windows.Forms.ToolStripButton tsBtn_F1;
-        private System.Windows.Forms.ToolStripButton tsBtn_F2;
-        private System.Windows.Forms.ToolStripButton tsBtn_F3;
-        private System.Windows.Forms.ToolStripButton tsBtn_F4;
-        private System.Windows.Forms.ToolStripButton tsBtn_F5;
-        private System.Windows.Forms.ToolStripButton tsBtn_F6;
-        private System.Windows.Forms.ToolStripButton tsBtn_F7;
-        private System.Windows.Forms.ToolStripButton tsBtn_F9;
-        internal System.Windows.Forms.ToolStripButton tsBtn_F8;
-        internal System.Windows.Forms.ToolStripButton tsBtn_F10;
-        internal System.Windows.Forms.ToolStripButton tsBtn_F11;
-        internal System.Windows.Forms.ToolStripButton tsBtn_F12;
     }
 }

@@ -1,7 +1,4 @@
 using System.Windows.Forms;
-using Light.Utility;
-using GARNELIO.Winform.Const;
-using GARNELIO.Winform.Helper;
 
 namespace GARNELIO.Winform.UC
 {
@@ -10,10 +7,11 @@ namespace GARNELIO.Winform.UC
         public FunctionKeys()
         {
             InitializeComponent();
-            foreach (var item in this.toolBar_Func.Items)
+            // Must follow InitializeComponent, which creates the strip; the host screen re-enables
+            // buttons.
+            foreach (ToolStripItem c in this.toolBar_Func.Items)
             {
-                (item as ToolStripButton).Enabled = false;
-
+                c.Enabled = false;
             }
         }
     }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Light.Framework.Castle;
 using GARNELIO.Common.Contract;
-using GARNELIO.Common.Entity;
 using GARNELIO.Common.Model;
 using GARNELIO.Winform.Const;
 
@@ -72,11 +71,11 @@ namespace GARNELIO.Winform.Page
 
         public override void Search()
         {
-            var searchArgs = base.pagerBar.GetSearchArgs();
+            var searchArgs = base.searchBar.GetSearchArgs();
             var component = ServerApplication.ComponentFactory.Create<IReportComponent>();
           // Column 0 must hold the amount and column 1 the month; a table with fewer than two
           // columns throws on the renames below.
-          var table=  component.Get(ReportMode.Mont, searchArgs.StartDate, searchArgs.EndDate);
+          var table=  component.Get(ReportMode.Month, searchArgs.StartDate, searchArgs.EndDate);
             // Renamed before binding so the grid picks up these headers; reusing a name another
             // column already has throws DuplicateNameException.
             table.Columns[0].ColumnName = "金额";

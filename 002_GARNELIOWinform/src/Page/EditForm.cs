@@ -1,0 +1,60 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Light.Utility;
+
+namespace GARNELIO.Winform.Page
+{
+    /// <summary>
+    /// 编辑窗体：labelled fields, OK and Cancel. OK saves through Submit and closes; when saving
+    /// fails the form stays open and shows the message.
+    /// </summary>
+    public abstract class EditForm : Form
+    {
+        private readonly TableLayoutPanel fields = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Top, Padding = new Padding(10) };
+        protected readonly Label lblMessage = new Label { ForeColor = Color.Red, AutoSize = true, MaximumSize = new Size(320, 0), Dock = DockStyle.Top };
+        protected readonly Button btnOK = new Button { Text = "确定" };
+        protected readonly Button btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel };
+
+        protected EditForm()
+        {
+            var buttons = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, Dock = DockStyle.Top, AutoSize = true };
+            buttons.Controls.AddRange(new Control[] { btnCancel, btnOK });
+            Controls.AddRange(new Control[] { buttons, lblMessage, fields });
+            AutoSize = true;
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+            Font = new Font("宋体", 9F);
+            FormStyle.AdjustFixedSingle(this);
+            btnOK.Click += btnOK_Click;
+        }
+
+        protected T AddField<T>(string label, T control) where T : Control
+        {
+            fields.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
+            control.Width = 200;
+            fields.Controls.Add(control);
+            return control;
+        }
+
+        protected static NumericUpDown Number(int decimalPlaces = 0)
+        {
+            return new NumericUpDown { Maximum = 100000000, DecimalPlaces = decimalPlaces };
+        }
+
+        /// <summary>
+        /// Copies the fields into the object and stores it.
+        /// </summary>
+        protected abstract OperateResult Submit();
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            var result = Submit();
+            if (result.IsSucced)
+                DialogResult = DialogResult.OK;
+            else
+                lblMessage.Text = result.Message;
+        }
+    }
+}
