@@ -4,6 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 bash .ci/services
+export FONTCONFIG_FILE="$PWD/.ci/fonts.conf"
 [ -f 002_GARNELIOWinform/bin/Debug/net48/GARNELIO.Winform.exe ] || dotnet build GARNELIO.sln -nologo -v q
 cd 002_GARNELIOWinform/bin/Debug/net48
 export MONO_IOMAP=all

@@ -13,12 +13,12 @@ namespace GARNELIO.Winform
     /// </summary>
     public class FrmLogin : Form
     {
-        private readonly TextBox txtName = new TextBox { Location = new Point(90, 30), Width = 160 };
-        private readonly TextBox txtPassword = new TextBox { Location = new Point(90, 65), Width = 160, PasswordChar = UIConsts.Notices.PassWordChar };
-        private readonly CheckBox chkRemember = new CheckBox { Text = "记住用户名", Location = new Point(90, 98), AutoSize = true };
-        private readonly Label lblMessage = new Label { Location = new Point(20, 125), Size = new Size(260, 30), ForeColor = Color.Red };
-        private readonly Button btnLogin = new Button { Text = "登录", Location = new Point(90, 160) };
-        private readonly Button btnCancel = new Button { Text = "取消", Location = new Point(175, 160), DialogResult = DialogResult.Cancel };
+        private readonly TextBox txtName = new TextBox { Name = "txtName", Location = new Point(90, 30), Width = 160 };
+        private readonly TextBox txtPassword = new TextBox { Name = "txtPassword", Location = new Point(90, 65), Width = 160, PasswordChar = UIConsts.Notices.PassWordChar };
+        private readonly CheckBox chkRemember = new CheckBox { Name = "chkRemember", Text = "记住用户名", Location = new Point(90, 98), AutoSize = true };
+        private readonly Label lblMessage = new Label { Name = "lblMessage", Location = new Point(20, 125), Size = new Size(260, 30), ForeColor = Color.Red };
+        private readonly Button btnLogin = new Button { Name = "btnLogin", Text = "登录", Location = new Point(90, 160) };
+        private readonly Button btnCancel = new Button { Name = "btnCancel", Text = "取消", Location = new Point(175, 160), DialogResult = DialogResult.Cancel };
 
         public FrmLogin()
         {

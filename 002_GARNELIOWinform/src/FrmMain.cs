@@ -61,6 +61,7 @@ namespace GARNELIO.Winform
             PageLoader.MainPanel = MainPanel;
             PageLoader.TopMenu = TopMenu;
             PageLoader.FuncBar = FuncBar;
+            MainPanel.ContentAdded += (s, e) => ((Form)e.Content).VisibleChanged += Page_VisibleChanged;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -73,13 +74,24 @@ namespace GARNELIO.Winform
         }
 
         /// <summary>
-        /// Keys go to the active page again once a dialog has closed.
+        /// The keys go to the page that comes into view, and to it again once a dialog has closed.
         /// </summary>
+        private void Page_VisibleChanged(object sender, EventArgs e)
+        {
+            if (((Form)sender).Visible)
+                ShortKeyHelper.SetShortKey((Form)sender);
+        }
+
         protected override void OnActivated(EventArgs e)
         {
             base.OnActivated(e);
-            if (PageLoader.ActiveContent != null)
-                ShortKeyHelper.SetShortKey(PageLoader.ActiveContent);
+            if (PageInView != null)
+                ShortKeyHelper.SetShortKey((Form)PageInView);
+        }
+
+        private IDockContent PageInView
+        {
+            get { return MainPanel.Panes.Where(p => p.DockState == DockState.Document).Select(p => p.ActiveContent).FirstOrDefault(); }
         }
 
         private void ShowTopMenu(bool visible)
@@ -106,14 +118,14 @@ namespace GARNELIO.Winform
         }
 
         /// <summary>
-        /// Does what the button asks of the active page, when the page has the button enabled.
+        /// Does what the button asks of the page in view, when the page has the button enabled.
         /// </summary>
         public void FuncBtn_Click(FuncBtn btn)
         {
             var item = FuncBar.Items["tsBtn_" + btn];
             if (item == null || !item.Enabled)
                 return;
-            var page = MainPanel.ActiveDocument;
+            var page = PageInView;
             switch (btn)
             {
                 case FuncBtn.Create: (page as IBusinessOperate)?.Create(); break;

@@ -233,28 +233,33 @@ namespace Light.Utility
     }
 
     /// <summary>
-    /// The program's appSettings, in the configuration file of the running program.
+    /// The program's appSettings, read from and written to the configuration file of the running
+    /// program.
     /// </summary>
     public static class ApplicationSetting
     {
+        private static Configuration Open()
+        {
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+        }
+
         public static T ReadAppSetting<T>(string key, T defaultValue)
         {
-            string value = ConfigurationManager.AppSettings[key];
-            if (string.IsNullOrEmpty(value))
+            var setting = Open().AppSettings.Settings[key];
+            if (setting == null || string.IsNullOrEmpty(setting.Value))
                 return defaultValue;
             if (typeof(T) == typeof(bool))
-                return (T)(object)(value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase));
-            return (T)Convert.ChangeType(value, typeof(T));
+                return (T)(object)(setting.Value == "1" || setting.Value.Equals("true", StringComparison.OrdinalIgnoreCase));
+            return (T)Convert.ChangeType(setting.Value, typeof(T));
         }
 
         public static void WriteAppSetting(string key, string value)
         {
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-            var config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
+            var config = Open();
             config.AppSettings.Settings.Remove(key);
             config.AppSettings.Settings.Add(key, value);
             config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
         }
     }
 

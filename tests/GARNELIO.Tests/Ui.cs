@@ -1,0 +1,103 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Light.Utility;
+using WeifenLuo.WinFormsUI.Docking;
+using GARNELIO.Winform;
+
+namespace GARNELIO.Tests
+{
+    /// <summary>
+    /// Runs the program's windows on one thread of their own, as the program does: the main
+    /// window is made once, after the seeded super user signed in.
+    /// </summary>
+    public static class Ui
+    {
+        private static readonly Form host;
+        private static FrmMain main;
+
+        static Ui()
+        {
+            var ready = new ManualResetEvent(false);
+            Form form = null;
+            var thread = new Thread(() =>
+            {
+                form = new Form();
+                var handle = form.Handle;
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            host = form;
+        }
+
+        public static T Run<T>(Func<T> work)
+        {
+            return (T)host.Invoke(work);
+        }
+
+        public static void Run(Action work)
+        {
+            host.Invoke(work);
+        }
+
+        /// <summary>
+        /// Starts work that opens a dialog and returns while the dialog is open.
+        /// </summary>
+        public static void Begin(Action work)
+        {
+            host.BeginInvoke(work);
+            Thread.Sleep(300);
+        }
+
+        /// <summary>
+        /// The main window, signed in as the seeded super user.
+        /// </summary>
+        public static FrmMain Main
+        {
+            get
+            {
+                TestDb.LoginAsSuper();
+                if (main == null)
+                {
+                    ApplicationSetting.WriteAppSetting("TopMenu_Visible", "1");
+                    ApplicationSetting.WriteAppSetting("FuncBar_Visible", "1");
+                    Run(() =>
+                    {
+                        main = new FrmMain();
+                        main.Show();
+                        Application.DoEvents();
+                    });
+                }
+                return main;
+            }
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        public static T Dialog<T>() where T : Form
+        {
+            return Run(() => Application.OpenForms.OfType<T>().Single());
+        }
+
+        /// <summary>
+        /// The page in view.
+        /// </summary>
+        public static IDockContent Page
+        {
+            get { return Run(() => PageLoader.MainPanel.Panes.Single(p => p.DockState == DockState.Document).ActiveContent); }
+        }
+
+        public static void Key(Control target, Keys key)
+        {
+            Run(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { new KeyEventArgs(key) }));
+        }
+    }
+}
