@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Light.Utility;
 
@@ -21,13 +22,21 @@ namespace GARNELIO.Winform.Page
             var buttons = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, Dock = DockStyle.Top, AutoSize = true };
             buttons.Controls.AddRange(new Control[] { btnCancel, btnOK });
             Controls.AddRange(new Control[] { buttons, lblMessage, fields });
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             AcceptButton = btnOK;
             CancelButton = btnCancel;
             Font = new Font("宋体", 9F);
             FormStyle.AdjustFixedSingle(this);
             btnOK.Click += btnOK_Click;
+        }
+
+        /// <summary>
+        /// The form takes the size of its fields and buttons.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            var panels = Controls.Cast<Control>().ToList();
+            ClientSize = new Size(panels.Max(c => c.PreferredSize.Width), panels.Sum(c => c.PreferredSize.Height));
         }
 
         protected T AddField<T>(string label, T control) where T : Control
