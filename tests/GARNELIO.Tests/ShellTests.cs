@@ -103,11 +103,12 @@ namespace GARNELIO.Tests
             Assert.True(enabled(FuncBtn.Import));
             Assert.False(enabled(FuncBtn.Print));
 
-            var grid = Ui.Find<DataGridView>((Rooms)Ui.Page, "dgvMain");
-            int rows = Ui.Run(() => grid.Rows.Count);
-            TestDb.Create<Common.Contract.IRoomComponent>().Create(new Common.Model.Room { RoomNumber = Guid.NewGuid().ToString("N").Substring(0, 6), Address = "功能栏路", Price = 500 });
+            var rooms = (Rooms)Ui.Page;
+            string number = Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            Ui.Search(rooms, number);
+            TestDb.Create<Common.Contract.IRoomComponent>().Create(new Common.Model.Room { RoomNumber = number, Address = "功能栏路", Price = 500 });
             Ui.Run(() => main.FuncBtn_Click(FuncBtn.Refresh));
-            Assert.Equal(rows + 1, Ui.Run(() => grid.Rows.Count));
+            Assert.Equal(1, Ui.Run(() => Ui.Find<DataGridView>(rooms, "dgvMain").Rows.Count));
             Ui.Run(() => main.FuncBtn_Click(FuncBtn.Index));
             Assert.Same(PageLoader.Index, Ui.Page);
         }
@@ -117,8 +118,9 @@ namespace GARNELIO.Tests
         {
             Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
             var rooms = (Rooms)Ui.Page;
+            bool all = Ui.Run(() => Ui.Find<CheckBox>(rooms, "chkAll").Checked);
             Ui.Key(rooms, Keys.Control | Keys.A);
-            Assert.True(Ui.Run(() => Ui.Find<CheckBox>(rooms, "chkAll").Checked));
+            Assert.NotEqual(all, Ui.Run(() => Ui.Find<CheckBox>(rooms, "chkAll").Checked));
             Ui.Key(rooms, Keys.F4);
             Assert.NotSame(rooms, Ui.Page);
             Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
@@ -127,7 +129,8 @@ namespace GARNELIO.Tests
 
             Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
             Ui.Begin(() => Ui.Key(rooms, Keys.F1));
-            Ui.Run(() => Ui.Dialog<RoomEdit>().Close());
+            var edit = Ui.Dialog<RoomEdit>();
+            Ui.Run(() => edit.Close());
             Assert.Empty(Ui.Run(() => Application.OpenForms.OfType<RoomEdit>().ToArray()));
         }
 
@@ -178,7 +181,10 @@ namespace GARNELIO.Tests
                 var values = Ui.Run(() =>
                 {
                     var content = (BaseListPage)PageLoader.LoadPage_Lv1(page.Item1);
-                    content.RefreshDatas();
+                    if (content.HasSearchBar)
+                        Ui.Search(content, page.Item3);
+                    else
+                        content.RefreshDatas();
                     return Ui.Find<DataGridView>(content, "dgvMain").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[page.Item2].Value)).ToArray();
                 });
                 Assert.Contains(page.Item3, values);

@@ -51,7 +51,6 @@ namespace GARNELIO.Tests
         public static void Begin(Action work)
         {
             host.BeginInvoke(work);
-            Thread.Sleep(300);
         }
 
         /// <summary>
@@ -84,7 +83,22 @@ namespace GARNELIO.Tests
 
         public static T Dialog<T>() where T : Form
         {
-            return Run(() => Application.OpenForms.OfType<T>().Single());
+            return WaitFor(() => Application.OpenForms.OfType<T>().SingleOrDefault());
+        }
+
+        /// <summary>
+        /// Asks the window thread until it answers.
+        /// </summary>
+        public static T WaitFor<T>(Func<T> answer) where T : class
+        {
+            for (int i = 0; i < 50; i++)
+            {
+                var value = Run(answer);
+                if (value != null)
+                    return value;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException();
         }
 
         /// <summary>
@@ -93,6 +107,34 @@ namespace GARNELIO.Tests
         public static IDockContent Page
         {
             get { return Run(() => PageLoader.MainPanel.Panes.Single(p => p.DockState == DockState.Document).ActiveContent); }
+        }
+
+        /// <summary>
+        /// Answers the open message box with the button of that text and gives its message.
+        /// </summary>
+        public static string Answer(string button)
+        {
+            var box = WaitFor(() => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.GetType().Name == "MessageBoxForm"));
+            return Run(() =>
+            {
+                var text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+                return text;
+            });
+        }
+
+        /// <summary>
+        /// Searches the list page for the keyword in the field of that place in the list.
+        /// </summary>
+        public static void Search(Winform.Page.BaseListPage page, string keyword, int field = 0)
+        {
+            Run(() =>
+            {
+                var bar = Find<Winform.UC.SearchBar>(page, "searchBar");
+                Find<ComboBox>(bar, "cmbField").SelectedIndex = field;
+                Find<TextBox>(bar, "txtKeyword").Text = keyword;
+                Find<Button>(bar, "btnSearch").PerformClick();
+            });
         }
 
         public static void Key(Control target, Keys key)

@@ -13,9 +13,9 @@ namespace GARNELIO.Winform.Page
     public abstract class EditForm : Form
     {
         private readonly TableLayoutPanel fields = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Dock = DockStyle.Top, Padding = new Padding(10) };
-        protected readonly Label lblMessage = new Label { ForeColor = Color.Red, AutoSize = true, MaximumSize = new Size(320, 0), Dock = DockStyle.Top };
-        protected readonly Button btnOK = new Button { Text = "确定" };
-        protected readonly Button btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel };
+        protected readonly Label lblMessage = new Label { Name = "lblMessage", ForeColor = Color.Red, AutoSize = true, MaximumSize = new Size(320, 0), Dock = DockStyle.Top };
+        protected readonly Button btnOK = new Button { Name = "btnOK", Text = "确定" };
+        protected readonly Button btnCancel = new Button { Name = "btnCancel", Text = "取消", DialogResult = DialogResult.Cancel };
 
         protected EditForm()
         {
@@ -42,6 +42,7 @@ namespace GARNELIO.Winform.Page
         protected T AddField<T>(string label, T control) where T : Control
         {
             fields.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
+            control.Name = label;
             control.Width = 200;
             fields.Controls.Add(control);
             return control;

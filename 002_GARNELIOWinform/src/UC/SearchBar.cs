@@ -12,11 +12,11 @@ namespace GARNELIO.Winform.UC
     /// </summary>
     public class SearchBar : UserControl
     {
-        private readonly ComboBox cmbField = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 };
-        private readonly TextBox txtKeyword = new TextBox { Width = 150 };
+        private readonly ComboBox cmbField = new ComboBox { Name = "cmbField", DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 };
+        private readonly TextBox txtKeyword = new TextBox { Name = "txtKeyword", Width = 150 };
         private readonly DateTimePicker dtpStart = new DateTimePicker { ShowCheckBox = true, Checked = false, Format = DateTimePickerFormat.Short, Width = 110 };
         private readonly DateTimePicker dtpEnd = new DateTimePicker { ShowCheckBox = true, Checked = false, Format = DateTimePickerFormat.Short, Width = 110 };
-        private readonly Button btnSearch = new Button { Text = "查询" };
+        private readonly Button btnSearch = new Button { Name = "btnSearch", Text = "查询" };
 
         public event EventHandler Search_Click;
         public event KeyEventHandler Search_KeyDown;
