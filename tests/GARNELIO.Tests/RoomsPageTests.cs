@@ -1,6 +1,9 @@
 using System;
+using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Light.Utility;
 using GARNELIO.Common.Contract;
 using GARNELIO.Common.Model;
 using GARNELIO.Winform;
@@ -82,6 +85,34 @@ namespace GARNELIO.Tests
             Assert.Equal(1, Ui.Run(() => Ui.Find<Winform.UC.PageBar>(page, "pageBar").PageIndex));
             Ui.Run(() => Ui.Find<CheckBox>(page, "chkAll").Checked = true);
             Assert.All(Ui.Run(() => Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray()), v => Assert.Equal(true, v));
+        }
+
+        [Fact]
+        public void ExportWritesTheGridAndImportReadsRooms()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            TestDb.Create<IRoomComponent>().Create(new Room { RoomNumber = number, Address = "导出路", Price = 600 });
+            Ui.Search(page, number);
+            Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Export));
+            Ui.ChooseFolder(folder);
+            Assert.StartsWith("导出成功！", Ui.Answer("OK"));
+            var exported = new FileHelper().Import(Path.Combine(folder, "房间档案.xls")).Tables[0];
+            Assert.Equal(new[] { "条目ID", "房号", "价格", "楼层", "总楼层", "地址", "户型", "备注信息" }, exported.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(number, exported.Rows.Cast<DataRow>().Single()["房号"]);
+
+            var rooms = new DataTable("房间");
+            foreach (var header in new[] { "房号*", "价格*", "楼层*", "地址*" })
+                rooms.Columns.Add(header);
+            rooms.Rows.Add(number + "I", "700", "3", "导入路");
+            rooms.Rows.Add(number, "700", "3", "导出路");
+            string file = Path.Combine(folder, "rooms.xls");
+            new FileHelper().Export(rooms, file, DataFileType.Excel);
+            Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Import));
+            Ui.ChooseFile(file);
+            Assert.Equal("成功导入 1 条。" + Environment.NewLine + "导出路 房号 " + number + " 已存在，请重新输入！" + Environment.NewLine, Ui.Answer("OK"));
+            Ui.Search(page, number + "I");
+            Assert.Equal(1, Ui.Run(() => Grid.Rows.Count));
         }
     }
 }

@@ -137,6 +137,32 @@ namespace GARNELIO.Tests
             });
         }
 
+        /// <summary>
+        /// Chooses the folder in the open folder dialog.
+        /// </summary>
+        public static void ChooseFolder(string path)
+        {
+            var dialog = WaitFor(() => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Text == "Browse For Folder"));
+            Run(() =>
+            {
+                ((FolderBrowserDialog)dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).SelectedPath = path;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// Chooses the file in the open file dialog.
+        /// </summary>
+        public static void ChooseFile(string path)
+        {
+            var dialog = WaitFor(() => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Text == "Open"));
+            Run(() =>
+            {
+                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            });
+        }
+
         public static void Key(Control target, Keys key)
         {
             Run(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { new KeyEventArgs(key) }));
