@@ -85,13 +85,8 @@ namespace GARNELIO.Winform
         protected override void OnActivated(EventArgs e)
         {
             base.OnActivated(e);
-            if (PageInView != null)
-                ShortKeyHelper.SetShortKey((Form)PageInView);
-        }
-
-        private IDockContent PageInView
-        {
-            get { return MainPanel.Panes.Where(p => p.DockState == DockState.Document).Select(p => p.ActiveContent).FirstOrDefault(); }
+            if (PageLoader.ActiveContent != null)
+                ShortKeyHelper.SetShortKey(PageLoader.ActiveContent);
         }
 
         private void ShowTopMenu(bool visible)
@@ -118,14 +113,14 @@ namespace GARNELIO.Winform
         }
 
         /// <summary>
-        /// Does what the button asks of the page in view, when the page has the button enabled.
+        /// Does what the button asks of the active page, when the page has the button enabled.
         /// </summary>
         public void FuncBtn_Click(FuncBtn btn)
         {
             var item = FuncBar.Items["tsBtn_" + btn];
             if (item == null || !item.Enabled)
                 return;
-            var page = PageInView;
+            var page = PageLoader.ActiveContent;
             switch (btn)
             {
                 case FuncBtn.Create: (page as IBusinessOperate)?.Create(); break;

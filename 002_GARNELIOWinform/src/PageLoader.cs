@@ -220,7 +220,7 @@ namespace GARNELIO.Winform
                 // Cycles to the next visible page and wraps around. With 3 pages and the active
                 // one at position 2, (2+1)%3 gives 0. If the active content is not in the list,
                 // IndexOf gives -1, so the first page is shown.
-                int index = (contens.IndexOf(MainPanel.ActiveContent as DockContent) + 1) % contens.Count;
+                int index = (contens.IndexOf(ActiveContent) + 1) % contens.Count;
                 (contens[index] as DockContent).Show(MainPanel);
             }
         }
@@ -337,7 +337,7 @@ namespace GARNELIO.Winform
             // This decides using the active content, not the sender. Side menus are never closed.
             // Index and cached level-one pages are hidden rather than closed, so they can be shown
             // again.
-            DockContent content = MainPanel.ActiveContent as DockContent;
+            DockContent content = ActiveContent;
             if ((content.GetType() == typeof(SideMenuSimple)) || (content.GetType() == typeof(SideMenuDrop)))
             {
                 e.Cancel = true;
@@ -492,7 +492,9 @@ namespace GARNELIO.Winform
         {
             get
             {
-                return MainPanel.ActiveContent as DockContent;
+                // Under Mono the dock panel tracks no active content, and the page in view of the
+                // document pane stands in for it.
+                return (MainPanel.ActiveContent ?? MainPanel.Panes.Where(p => p.DockState == DockState.Document).Select(p => p.ActiveContent).FirstOrDefault()) as DockContent;
             }
         }
 

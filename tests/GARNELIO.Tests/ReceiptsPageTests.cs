@@ -26,15 +26,6 @@ namespace GARNELIO.Tests
             return Ui.Run(() => Ui.Find<DataGridView>(list, "dgvMain").Rows.Count);
         }
 
-        private void Check(BaseListPage list)
-        {
-            Ui.Run(() =>
-            {
-                Ui.Find<CheckBox>(list, "chkAll").Checked = false;
-                Ui.Find<CheckBox>(list, "chkAll").Checked = true;
-            });
-        }
-
         private string Submit(ReceiptEdit edit, Action<Func<string, Control>> fill)
         {
             return Ui.Run(() =>
@@ -87,7 +78,7 @@ namespace GARNELIO.Tests
             TestDb.Create<IReceiptComponent>().Create(new Receipt { Room = new Room { RoomNumber = number + "D", Address = "收租路", Price = 500 }, Basic = 500 });
             Ui.Run(() => PageLoader.LoadPage_Lv1("Receipts"));
             Ui.Search(page, number + "D");
-            Check(page);
+            Ui.CheckAll(page);
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Delete));
             Assert.Equal("确定要删除吗?", Ui.Answer("Yes"));
             Assert.Equal(0, Rows(page));
@@ -105,7 +96,7 @@ namespace GARNELIO.Tests
             var document = (PrintDocument)typeof(Receipts).GetField("printDocument1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
             PrintPageEventHandler count = (s, e) => pages++;
             Ui.Run(() => document.PrintPage += count);
-            Check(page);
+            Ui.CheckAll(page);
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Print));
             var setup = Ui.WaitFor(() => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.Text == "Page Setup"));
             Ui.Run(() => setup.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());

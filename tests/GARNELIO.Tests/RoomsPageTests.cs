@@ -83,7 +83,7 @@ namespace GARNELIO.Tests
             Assert.Equal(new[] { "50" }, Ui.Run(() => Grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["房号"].Value).ToArray()));
             Ui.Search(page, number, 1);
             Assert.Equal(1, Ui.Run(() => Ui.Find<Winform.UC.PageBar>(page, "pageBar").PageIndex));
-            Ui.Run(() => Ui.Find<CheckBox>(page, "chkAll").Checked = true);
+            Ui.CheckAll(page);
             Assert.All(Ui.Run(() => Grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray()), v => Assert.Equal(true, v));
         }
 

@@ -121,11 +121,20 @@ namespace GARNELIO.Tests
             bool all = Ui.Run(() => Ui.Find<CheckBox>(rooms, "chkAll").Checked);
             Ui.Key(rooms, Keys.Control | Keys.A);
             Assert.NotEqual(all, Ui.Run(() => Ui.Find<CheckBox>(rooms, "chkAll").Checked));
+            Ui.Run(() => PageLoader.LoadPage_Lv1("Receipts"));
+            Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
+            var seen = new[] { Ui.Page, null, null };
             Ui.Key(rooms, Keys.F4);
-            Assert.NotSame(rooms, Ui.Page);
+            seen[1] = Ui.Page;
+            Ui.Key(rooms, Keys.F4);
+            seen[2] = Ui.Page;
+            Assert.Equal(3, seen.Distinct().Count());
             Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
             Ui.Key(rooms, Keys.Home);
             Assert.Same(PageLoader.Index, Ui.Page);
+            Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
+            Ui.Key(rooms, Keys.Control | Keys.W);
+            Assert.True(Ui.Run(() => rooms.IsHidden));
 
             Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
             Ui.Begin(() => Ui.Key(rooms, Keys.F1));

@@ -163,6 +163,18 @@ namespace GARNELIO.Tests
             });
         }
 
+        /// <summary>
+        /// Ticks every row of the list page through its 全选 box.
+        /// </summary>
+        public static void CheckAll(Winform.Page.BaseListPage page)
+        {
+            Run(() =>
+            {
+                Find<CheckBox>(page, "chkAll").Checked = false;
+                Find<CheckBox>(page, "chkAll").Checked = true;
+            });
+        }
+
         public static void Key(Control target, Keys key)
         {
             Run(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { new KeyEventArgs(key) }));

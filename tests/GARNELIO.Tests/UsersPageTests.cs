@@ -31,11 +31,7 @@ namespace GARNELIO.Tests
 
         private void Delete(BaseListPage page)
         {
-            Ui.Run(() =>
-            {
-                Ui.Find<CheckBox>(page, "chkAll").Checked = false;
-                Ui.Find<CheckBox>(page, "chkAll").Checked = true;
-            });
+            Ui.CheckAll(page);
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Delete));
             Assert.Equal("确定要删除吗?", Ui.Answer("Yes"));
             Assert.Empty(Column(page, "条目ID"));

@@ -69,9 +69,9 @@ namespace GARNELIO.Winform.Helper
                 {
                     // The side menu is kept open, and the active content is assumed to be a Form
                     // for the cast.
-                    if (PageLoader.MainPanel.ActiveContent != null && PageLoader.MainPanel.ActiveContent != PageLoader.SideMenuSimple)
+                    if (PageLoader.ActiveContent != null && PageLoader.ActiveContent != PageLoader.SideMenuSimple)
                     {
-                        ((Form)PageLoader.MainPanel.ActiveContent).Close();
+                        ((Form)PageLoader.ActiveContent).Close();
                     }
                 }
                 else if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Up || e.KeyCode == Keys.PageUp)
