@@ -14,7 +14,8 @@ namespace GARNELIO.Winform
         public static Color SelectedRowBackColor { get; set; } = Color.SteelBlue;
 
         /// <summary>
-        /// Read-only rows with a check-box column first, the only one that can be changed.
+        /// Read-only rows with a check-box column first, the only one that can be changed; a tick
+        /// counts as soon as it is made.
         /// </summary>
         public static void AdjustStyle_ReadOnly_ExceptChooseColumn(DataGridView dgv)
         {
@@ -23,6 +24,11 @@ namespace GARNELIO.Winform
             if (!(dgv.Columns.Count > 0 && dgv.Columns[0] is DataGridViewCheckBoxColumn))
                 dgv.Columns.Insert(0, new DataGridViewCheckBoxColumn { Name = "选择", HeaderText = "选择", Width = 40, FalseValue = false, TrueValue = true });
             dgv.CellBeginEdit += (sender, e) => e.Cancel = e.ColumnIndex != 0;
+            dgv.CellContentClick += (sender, e) =>
+            {
+                if (e.ColumnIndex == 0)
+                    dgv.EndEdit();
+            };
         }
 
         public static void AdjustStyle_ReadOnly_GridView(DataGridView dgv)

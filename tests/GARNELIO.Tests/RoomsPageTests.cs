@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Light.Utility;
 using GARNELIO.Common.Contract;
@@ -65,7 +66,14 @@ namespace GARNELIO.Tests
             Ui.Run(() => Ui.Find<CheckBox>(page, "chkAll").Checked = false);
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Delete));
             Assert.Equal("请勾选要删除的项！", Ui.Answer("OK"));
-            Ui.Run(() => Grid.Rows[RowOf(number)].Cells[0].Value = true);
+            Ui.Run(() =>
+            {
+                Grid.CurrentCell = Grid.Rows[RowOf(number)].Cells[0];
+                Grid.BeginEdit(true);
+                ((DataGridViewCheckBoxCell)Grid.CurrentCell).EditingCellFormattedValue = true;
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Grid, new object[] { new DataGridViewCellEventArgs(0, Grid.CurrentCell.RowIndex) });
+            });
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Delete));
             Assert.Equal("确定要删除吗?", Ui.Answer("Yes"));
             Assert.Equal(-1, RowOf(number));
