@@ -19,9 +19,7 @@ namespace GARNELIO.Winform
         /// </summary>
         public static void AdjustStyle_ReadOnly_ExceptChooseColumn(DataGridView dgv)
         {
-            AdjustStyle_ReadOnly_GridView(dgv);
-            dgv.ReadOnly = false;
-            if (!(dgv.Columns.Count > 0 && dgv.Columns[0] is DataGridViewCheckBoxColumn))
+            if (!HasChooseColumn(dgv))
                 dgv.Columns.Insert(0, new DataGridViewCheckBoxColumn { Name = "选择", HeaderText = "选择", Width = 40, FalseValue = false, TrueValue = true });
             dgv.CellBeginEdit += (sender, e) => e.Cancel = e.ColumnIndex != 0;
             dgv.CellContentClick += (sender, e) =>
@@ -29,11 +27,20 @@ namespace GARNELIO.Winform
                 if (e.ColumnIndex == 0)
                     dgv.EndEdit();
             };
+            AdjustStyle_ReadOnly_GridView(dgv);
         }
 
+        private static bool HasChooseColumn(DataGridView dgv)
+        {
+            return dgv.Columns.Count > 0 && dgv.Columns[0] is DataGridViewCheckBoxColumn;
+        }
+
+        /// <summary>
+        /// Read-only rows; a choose column stays open to ticks.
+        /// </summary>
         public static void AdjustStyle_ReadOnly_GridView(DataGridView dgv)
         {
-            dgv.ReadOnly = true;
+            dgv.ReadOnly = !HasChooseColumn(dgv);
             dgv.AllowUserToAddRows = false;
             dgv.AllowUserToDeleteRows = false;
             dgv.RowHeadersVisible = false;

@@ -52,6 +52,7 @@ namespace GARNELIO.Tests
                 ((NumericUpDown)field("本月水表")).Value = 10;
                 ((NumericUpDown)field("本月电表")).Value = 20;
             });
+            Ui.Settle();
             Assert.Equal(1, Rows(page));
 
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Create));
@@ -62,6 +63,7 @@ namespace GARNELIO.Tests
                 field("地址").Text = "收租路";
             }));
             Ui.Run(() => Ui.Find<Button>(edit, "btnCancel").PerformClick());
+            Ui.Settle();
 
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Edit));
             Submit(Ui.Dialog<ReceiptEdit>(), field =>
@@ -69,6 +71,7 @@ namespace GARNELIO.Tests
                 ((ComboBox)field("状态")).SelectedIndex = 1;
                 ((DateTimePicker)field("收费日期")).Checked = true;
             });
+            Ui.Settle();
             Assert.Equal(0, Rows(page));
             var history = Ui.Run(() => (ReceiptsHistory)PageLoader.LoadPage_Lv1("ReceiptsHistory"));
             Ui.Search(history, number);
@@ -103,6 +106,7 @@ namespace GARNELIO.Tests
             var preview = Ui.Dialog<PrintPreviewDialog>();
             Ui.WaitFor(() => pages == 1 ? preview : null);
             Ui.Run(() => { preview.Close(); document.PrintPage -= count; });
+            Ui.Settle();
 
             TestDb.NewLandlord();
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Print));

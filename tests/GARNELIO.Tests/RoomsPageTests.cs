@@ -48,6 +48,7 @@ namespace GARNELIO.Tests
             Ui.Search(page, number);
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Create));
             Submit(Ui.Dialog<RoomEdit>(), number.ToLower(), 900);
+            Ui.Settle();
             Assert.NotEqual(-1, RowOf(number));
 
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Create));
@@ -55,12 +56,14 @@ namespace GARNELIO.Tests
             Assert.Equal("测试路 房号 " + number + " 已存在，请重新输入！", Submit(edit, number, 900));
             Assert.Equal("房号不能为空！" + Environment.NewLine + "价格必须大于0！", Submit(edit, "", 0));
             Ui.Run(() => Ui.Find<Button>(edit, "btnCancel").PerformClick());
+            Ui.Settle();
 
             Ui.Run(() => Grid.CurrentCell = Grid.Rows[RowOf(number)].Cells[2]);
             Ui.Begin(() => Ui.Key(Grid, Keys.Return));
             edit = Ui.Dialog<RoomEdit>();
             Assert.Equal(number, Ui.Run(() => Ui.Find<TextBox>(edit, "房号").Text));
             Submit(edit, number, 950);
+            Ui.Settle();
             Assert.Equal(950m, Ui.Run(() => (decimal)Grid.Rows[RowOf(number)].Cells["价格"].Value));
 
             Ui.Run(() => Ui.Find<CheckBox>(page, "chkAll").Checked = false);

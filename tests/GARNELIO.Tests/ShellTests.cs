@@ -140,6 +140,7 @@ namespace GARNELIO.Tests
             Ui.Begin(() => Ui.Key(rooms, Keys.F1));
             var edit = Ui.Dialog<RoomEdit>();
             Ui.Run(() => edit.Close());
+            Ui.Settle();
             Assert.Empty(Ui.Run(() => Application.OpenForms.OfType<RoomEdit>().ToArray()));
         }
 

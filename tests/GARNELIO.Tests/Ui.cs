@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -45,12 +46,23 @@ namespace GARNELIO.Tests
             host.Invoke(work);
         }
 
+        private static readonly Stack<IAsyncResult> started = new Stack<IAsyncResult>();
+
         /// <summary>
         /// Starts work that opens a dialog and returns while the dialog is open.
         /// </summary>
         public static void Begin(Action work)
         {
-            host.BeginInvoke(work);
+            started.Push(host.BeginInvoke(work));
+        }
+
+        /// <summary>
+        /// Waits until the work started with Begin has ended, its dialogs closed.
+        /// </summary>
+        public static void Settle()
+        {
+            while (started.Count > 0)
+                host.EndInvoke(started.Pop());
         }
 
         /// <summary>
@@ -115,12 +127,14 @@ namespace GARNELIO.Tests
         public static string Answer(string button)
         {
             var box = WaitFor(() => Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.GetType().Name == "MessageBoxForm"));
-            return Run(() =>
+            var message = Run(() =>
             {
                 var text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 box.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
                 return text;
             });
+            Settle();
+            return message;
         }
 
         /// <summary>

@@ -50,6 +50,7 @@ namespace GARNELIO.Tests
                 tasks.SetItemChecked(tasks.Items.IndexOf(Consts.TASKCODE_RECEIPT_VIEW), true);
                 Ui.Find<Button>(roleEdit, "btnOK").PerformClick();
             });
+            Ui.Settle();
             Assert.Equal(new[] { Consts.TASKCODE_RECEIPT_VIEW }, Column(roles, "权限"));
 
             var users = Open("Users");
@@ -75,6 +76,7 @@ namespace GARNELIO.Tests
                 Ui.Find<Button>(password, "btnSubmit").PerformClick();
             });
             Ui.Run(() => Ui.Find<Button>(userEdit, "btnOK").PerformClick());
+            Ui.Settle();
             Assert.Equal(new[] { name }, Column(users, "用户名"));
 
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Edit));
@@ -84,6 +86,7 @@ namespace GARNELIO.Tests
                 Ui.Find<TextBox>(again, "电话").Text = "13600000000";
                 Ui.Find<Button>(again, "btnOK").PerformClick();
             });
+            Ui.Settle();
             Assert.Equal(new[] { "13600000000" }, Column(users, "电话"));
 
             Assert.True(TestDb.Create<IUserComponent>().Login(name, "secret").IsSucced);
