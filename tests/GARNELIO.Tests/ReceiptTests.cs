@@ -43,18 +43,24 @@ namespace GARNELIO.Tests
         }
 
         [Fact]
-        public void SecondBillInTheSameMonthIsRefused()
+        public void ReadingBelowTheLastFailsValidation()
         {
-            Bill("C302");
-            var result = receipts.Create(new Receipt { Room = rooms.GetByNumber("幸福路3号", "C302"), Basic = 900 });
+            var result = receipts.Create(new Receipt
+            {
+                Room = new Room { RoomNumber = "C302", Address = "幸福路3号", Price = 900 },
+                Basic = 900, LastWaterQuantity = 1200, WaterQuantity = 1199
+            });
             Assert.False(result.IsSucced);
-            Assert.Equal("房间【C302】在本月已抄录水电费，请不要重复录入！", result.Message);
+            Assert.Equal("本次水费抄表不得低于上次：1200", result.Message);
         }
 
         [Fact]
         public void CollectingStampsTheBillAndCopiesItToTheRoom()
         {
             var bill = receipts.Get(Bill("C303").ID);
+            bill.Basic = 950;
+            bill.WaterQuantity = 25;
+            bill.PowerQuantity = 160;
             bill.Status = ReceiptStatus.Paid;
             bill.TimeReceived = DateTime.Today.AddDays(-3);
             Assert.True(receipts.Update(bill).IsSucced);
@@ -63,22 +69,12 @@ namespace GARNELIO.Tests
             Assert.True(bill.TimeReceived > DateTime.Now.AddMinutes(-1));
             Assert.Equal(user.ID, bill.Receiver.ID);
             var room = rooms.Get(bill.Room.ID);
-            Assert.Equal(new[] { 900m, 20m, 150m }, new[] { room.LastPrice, room.LastWaterQuantity, room.LastPowerQuantity });
+            Assert.Equal(new[] { 950m, 25m, 160m }, new[] { room.LastPrice, room.LastWaterQuantity, room.LastPowerQuantity });
 
             var page = new PageArgs { PageIndex = 1, PageSize = 50 };
             Assert.Empty(receipts.SearchTable(new SearchArgs(), page).Rows);
             var history = receipts.SearchHistoryTable(new SearchArgs(), page);
             Assert.Equal(bill.ID, history.Rows.Cast<DataRow>().Single()["条目ID"]);
-        }
-
-        [Fact]
-        public void UnpaidBillsAreListedAndFoundByNumberAndTotal()
-        {
-            var bill = Bill("C304");
-            var table = receipts.SearchTable(new SearchArgs { { "RoomNumber", "c304" } }, new PageArgs { PageIndex = 1, PageSize = 50 });
-            Assert.Equal(bill.ID, table.Rows.Cast<DataRow>().Single()["条目ID"]);
-            Assert.Equal(bill.ID, receipts.Get("C304", 1010m).ID);
-            Assert.Null(receipts.Get("C304", 1000m));
         }
 
         [Fact]

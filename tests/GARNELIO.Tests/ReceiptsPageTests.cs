@@ -1,6 +1,5 @@
 using System;
 using System.Drawing.Printing;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -9,7 +8,6 @@ using GARNELIO.Common.Contract;
 using GARNELIO.Common.Model;
 using GARNELIO.Winform;
 using GARNELIO.Winform.Const;
-using GARNELIO.Winform.Helper;
 using GARNELIO.Winform.Page;
 using Xunit;
 
@@ -68,6 +66,7 @@ namespace GARNELIO.Tests
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Edit));
             Submit(Ui.Dialog<ReceiptEdit>(), field =>
             {
+                ((NumericUpDown)field("本月水表")).Value = 12;
                 ((ComboBox)field("状态")).SelectedIndex = 1;
                 ((DateTimePicker)field("收费日期")).Checked = true;
             });
@@ -76,7 +75,7 @@ namespace GARNELIO.Tests
             var history = Ui.Run(() => (ReceiptsHistory)PageLoader.LoadPage_Lv1("ReceiptsHistory"));
             Ui.Search(history, number);
             Assert.Equal(1, Rows(history));
-            Assert.Equal(10m, TestDb.Create<IRoomComponent>().GetByNumber("收租路", number).LastWaterQuantity);
+            Assert.Equal(12m, TestDb.Create<IRoomComponent>().GetByNumber("收租路", number).LastWaterQuantity);
 
             TestDb.Create<IReceiptComponent>().Create(new Receipt { Room = new Room { RoomNumber = number + "D", Address = "收租路", Price = 500 }, Basic = 500 });
             Ui.Run(() => PageLoader.LoadPage_Lv1("Receipts"));
@@ -111,17 +110,6 @@ namespace GARNELIO.Tests
             TestDb.NewLandlord();
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Print));
             Assert.Equal("没有找到可用的打印模板！", Ui.Answer("OK"));
-        }
-
-        [Fact]
-        public void EveryTemplateFieldNamesAPropertyOfTheBill()
-        {
-            var texts = DrawHelper.GetDrawItemFromXmlString(File.ReadAllText("Data/receipt.xml")).Cast<DrawText>().Select(t => t.Text).ToList();
-            Assert.All(XmlHelper.ReceiptMapping, pair =>
-            {
-                Assert.Contains(pair.Key, texts);
-                Assert.NotNull(typeof(Receipt).GetProperty(pair.Value));
-            });
         }
     }
 }

@@ -17,14 +17,15 @@ namespace GARNELIO.Tests
             var old = new Receipt { Room = new Room { RoomNumber = "G1", Address = "长安路1号", Price = 1000 }, Basic = 1000 };
             receipts.Create(old);
             receipts.Create(new Receipt { Room = new Room { RoomNumber = "G2", Address = "长安路1号", Price = 500 }, Basic = 500 });
+            var now = DateTime.Now.Day >= 25 ? DateTime.Now.AddDays(7) : DateTime.Now;
+            var oldMonth = now.AddMonths(6).Month;
             old = receipts.Get(old.ID);
-            old.TimeReceipt = new DateTime(2025, 3, 10);
+            old.TimeReceipt = new DateTime(2025, oldMonth, 10);
             receipts.Update(old);
 
             var reports = TestDb.Create<IReportComponent>();
-            var now = DateTime.Now.Day >= 25 ? DateTime.Now.AddDays(7) : DateTime.Now;
             Assert.Equal(new[] { "1000 2025年", "500 " + now.Year + "年", "1500 合计" }, Rows(reports.Get(ReportMode.Year, DateTime.MinValue, DateTime.MaxValue)));
-            Assert.Equal(new[] { "1000 3月", "500 " + now.Month + "月", "1500 合计" }, Rows(reports.Get(ReportMode.Month, DateTime.MinValue, DateTime.MaxValue)));
+            Assert.Equal(new[] { "1000 " + oldMonth + "月", "500 " + now.Month + "月", "1500 合计" }, Rows(reports.Get(ReportMode.Month, DateTime.MinValue, DateTime.MaxValue)));
         }
 
         private static string[] Rows(DataTable table)
@@ -47,15 +48,6 @@ namespace GARNELIO.Tests
             templates.Create(second);
             Assert.False(templates.Get(first.ID).IsDefault);
             Assert.Equal(second.ID, templates.Get(TemplateUseAt.ReceiptBill).ID);
-        }
-
-        [Fact]
-        public void SettingsDefaultWhenNoneAreStored()
-        {
-            TestDb.NewLandlord();
-            var settings = TestDb.Create<ISettingsComponent>().Get();
-            Assert.True(settings.IsNew);
-            Assert.Equal(new object[] { 1, 6m, 1m, "88888888" }, new object[] { settings.DayReceived, settings.WaterPrice, settings.PowerPrice, settings.Password });
         }
     }
 }

@@ -75,6 +75,7 @@ namespace GARNELIO.Tests
                 Ui.Find<TextBox>(password, "txtPwd2").Text = "secret";
                 Ui.Find<Button>(password, "btnSubmit").PerformClick();
             });
+            Ui.WaitFor(() => password.IsDisposed ? password : null);
             Ui.Run(() => Ui.Find<Button>(userEdit, "btnOK").PerformClick());
             Ui.Settle();
             Assert.Equal(new[] { name }, Column(users, "用户名"));
