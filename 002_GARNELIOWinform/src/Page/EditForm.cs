@@ -30,11 +30,17 @@ namespace GARNELIO.Winform.Page
         }
 
         /// <summary>
-        /// The form takes the size of its fields and buttons.
+        /// The form takes the size of its fields and buttons, and the focus starts on the first field.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            FitContents();
+            ActiveControl = fields.Controls[1];
+        }
+
+        private void FitContents()
+        {
             var panels = Controls.Cast<Control>().ToList();
             ClientSize = new Size(panels.Max(c => c.PreferredSize.Width), panels.Sum(c => c.PreferredSize.Height));
         }
@@ -64,7 +70,10 @@ namespace GARNELIO.Winform.Page
             if (result.IsSucced)
                 DialogResult = DialogResult.OK;
             else
+            {
                 lblMessage.Text = result.Message;
+                FitContents();
+            }
         }
     }
 }
