@@ -57,7 +57,7 @@ namespace Castle.ActiveRecord
 
     public enum CascadeEnum { None, SaveUpdate }
 
-    public enum NotFoundBehaviour { Default, Ignore }
+    public enum NotFoundBehaviour { Ignore = 1 }
 
     /// <summary>
     /// Builds the mappings of every [ActiveRecord] class of the given assemblies and brings the

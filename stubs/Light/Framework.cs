@@ -2,7 +2,6 @@
 // component contracts and the base component, the application object and SQL helpers, written from
 // their callers and persisting through the Castle.ActiveRecord stand-in.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
@@ -143,15 +142,6 @@ namespace Light.Framework.Model
         public string Name { get; set; }
 
         [Property]
-        public DateTime TimePaid { get; set; }
-
-        [Property]
-        public DateTime TimeExpire { get; set; }
-
-        [Property]
-        public decimal Amount { get; set; }
-
-        [Property]
         public bool IsSystem { get; set; }
     }
 
@@ -210,11 +200,6 @@ namespace Light.Framework.Model
             get { return false; }
         }
 
-        IList IUser.Roles
-        {
-            get { return (IList)RoleList; }
-        }
-
         /// <summary>
         /// A super user holds every task; others hold the tasks of their roles.
         /// </summary>
@@ -254,12 +239,9 @@ namespace Light.Framework.Contract
     {
         string FriendlyName { get; }
         bool HasTask(string taskCode);
-        bool HasRole(Role role);
         bool IsGuest { get; }
         bool IsSuper { get; }
-        string Name { get; }
         string Phone { get; }
-        IList Roles { get; }
         Organization Organization { get; }
     }
 

@@ -36,23 +36,21 @@ namespace Light.Utility
     }
 
     /// <summary>
-    /// The column header an import reads into the property; isKey marks a required column.
+    /// The column header an import reads into the property.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
     public class ImportFieldAttribute : Attribute
     {
         public ImportFieldAttribute() { }
         public ImportFieldAttribute(string name) { Name = name; }
-        public ImportFieldAttribute(string name, bool isKey) { Name = name; IsKey = isKey; }
+        public ImportFieldAttribute(string name, bool isKey) { Name = name; }
         public string Name { get; private set; }
-        public bool IsKey { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
     public class JsonSerializeAttribute : Attribute
     {
-        public JsonSerializeAttribute(string name) { Name = name; }
-        public string Name { get; private set; }
+        public JsonSerializeAttribute(string name) { }
     }
 
     [AttributeUsage(AttributeTargets.Property)]
