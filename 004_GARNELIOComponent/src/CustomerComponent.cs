@@ -37,7 +37,7 @@ namespace GARNELIO.Component
                         if (room == null) throw new CustomException("入住房号与地址不匹配！");
 
                         #region 修改租单
-                        Receipt receipt = ServerApplication.ComponentFactory.Create<IReceiptComponent>().Get(roomNumber, lastReceipt);
+                        Receipt receipt = EntityMediator<Receipt>.FindFirst(Restrictions.And(Restrictions.Eq("Room", room), Restrictions.Eq("Total", lastReceipt)));
                         if (receipt == null) throw new CustomException("最近缴纳租金与实际金额不匹配！");
 
                         receipt.CustomerName = model.Name;
@@ -127,7 +127,7 @@ namespace GARNELIO.Component
             else
             {
                 Customer c = GetByPhone(phone);
-                if (c != null)
+                if (c != null && c.WeixinOpenID == openid)
                 {
                     c.WeixinOpenID = openid;
                     c.UpdateAndFlush();

@@ -34,7 +34,10 @@ namespace GARNELIO.Component
             var creteriaion = ServerHelper.AddCityFilter<News>();
             ICriterion criterion = Restrictions.Gt("TimeCreated", model.TimeCreated);
             creteriaion.Add(criterion);
-            return EntityMediator<News>.FindFirst(creteriaion);
+
+            ModelOrder.Clear();
+            ModelOrder.Add("TimeCreated", true);
+            return EntityMediator<News>.FindFirst(creteriaion, ModelOrder);
         }
 
         public News GetPrevious(News model)

@@ -23,7 +23,7 @@ namespace GARNELIO.Component
 
         public override Light.Utility.OperateResult Update(Receipt obj)
         {
-            if (obj.Status == ReceiptStatus.Paid && obj.TimeReceived != null && obj.TimeReceived != default(DateTime))
+            if (obj.Status == ReceiptStatus.Paid && (obj.TimeReceived == null || obj.TimeReceived == default(DateTime)))
             {
                 obj.TimeReceived = DateTime.Now;
                 obj.Receiver = (Light.Framework.Model.User)ServerApplication.User;
@@ -268,14 +268,14 @@ namespace GARNELIO.Component
         }
 
         /// <summary>
-        /// 查询当月记录
+        /// 查询指定月份记录
         /// </summary>
         /// <returns></returns>
         public IList<Receipt> GetByMonth(DateTime dt)
         {
             var criterion = NHibernate.Criterion.Restrictions.And(
-                NHibernate.Criterion.Restrictions.Gt("TimeCreated", DateHelper.GetStartOfCurrentMonth()),
-                NHibernate.Criterion.Restrictions.Lt("TimeCreated", DateHelper.GetEndOfCurrentMonth()));
+                NHibernate.Criterion.Restrictions.Gt("TimeCreated", dt.GetStartOfMonth()),
+                NHibernate.Criterion.Restrictions.Lt("TimeCreated", dt.GetEndOfMonth()));
 
             return EntityMediator<Receipt>.FindAll(criterion);
         }

@@ -100,6 +100,7 @@ namespace GARNELIO.Tests
         [Fact]
         public void TenantRegistersWithAddressNumberAndLastTotalAndThenLogsIn()
         {
+            TestDb.Create<IReceiptComponent>().Create(new Receipt { Room = new Room { RoomNumber = "F7", Address = "光明路9号", Price = 600 }, Basic = 600 });
             Bill("F7");
             Assert.Equal("入住房号与地址不匹配！", customers.Save("光明路8号", "F7", 600, new Customer { Name = "赵六", Phone = "13700000007" }).Message);
             Assert.Equal("最近缴纳租金与实际金额不匹配！", customers.Save("光明路7号", "F7", 601, new Customer { Name = "赵六", Phone = "13700000007" }).Message);
@@ -118,12 +119,13 @@ namespace GARNELIO.Tests
         }
 
         [Fact]
-        public void WeixinBindsToARegisteredPhoneOnly()
+        public void WeixinBindsThroughRegistrationOnly()
         {
             Bill("F8");
-            customers.Save("光明路7号", "F8", 600, new Customer { Name = "赵六", Phone = "13700000017" });
+            customers.Save("光明路7号", "F8", 600, new Customer { Name = "赵六", Phone = "13700000017", WeixinOpenID = "wx-1" });
             Assert.Equal("微信身份信息非法！", customers.BindWeinxin("", "13700000017").Message);
             Assert.Equal("信息不存在，请先登记！", customers.BindWeinxin("wx-1", "13700000018").Message);
+            Assert.Equal("信息不存在，请先登记！", customers.BindWeinxin("wx-2", "13700000017").Message);
             Assert.True(customers.BindWeinxin("wx-1", "13700000017").IsSucced);
             Assert.Equal("wx-1", customers.GetByPhone("13700000017").WeixinOpenID);
             Assert.True(customers.UnBindWeinxin("13700000017").IsSucced);

@@ -38,6 +38,9 @@ namespace GARNELIO.Tests
             Assert.Equal(1010m, bill.Total);
             Assert.Equal(RoomStatus.Rented, rooms.GetByNumber("幸福路3号", "C301").Status);
             Assert.Equal(ContractStatus.Using, TestDb.Create<IContractComponent>().GetByRoom("幸福路3号", "C301").Status);
+            var months = (Component.ReceiptComponent)receipts;
+            Assert.Contains(months.GetByMonth(DateTime.Now), r => r.ID == bill.ID);
+            Assert.DoesNotContain(months.GetByMonth(DateTime.Now.AddMonths(-1)), r => r.ID == bill.ID);
             var settings = TestDb.Create<ISettingsComponent>().Get();
             Assert.Equal(new object[] { 5m, 1.2m, "幸福路3号" }, new object[] { settings.WaterPrice, settings.PowerPrice, settings.Address });
         }
@@ -62,7 +65,6 @@ namespace GARNELIO.Tests
             bill.WaterQuantity = 25;
             bill.PowerQuantity = 160;
             bill.Status = ReceiptStatus.Paid;
-            bill.TimeReceived = DateTime.Today.AddDays(-3);
             Assert.True(receipts.Update(bill).IsSucced);
 
             bill = receipts.Get(bill.ID);
@@ -70,6 +72,9 @@ namespace GARNELIO.Tests
             Assert.Equal(user.ID, bill.Receiver.ID);
             var room = rooms.Get(bill.Room.ID);
             Assert.Equal(new[] { 950m, 25m, 160m }, new[] { room.LastPrice, room.LastWaterQuantity, room.LastPowerQuantity });
+            bill.TimeReceived = DateTime.Today.AddDays(-3);
+            Assert.True(receipts.Update(bill).IsSucced);
+            Assert.Equal(DateTime.Today.AddDays(-3), receipts.Get(bill.ID).TimeReceived);
 
             var page = new PageArgs { PageIndex = 1, PageSize = 50 };
             Assert.Empty(receipts.SearchTable(new SearchArgs(), page).Rows);

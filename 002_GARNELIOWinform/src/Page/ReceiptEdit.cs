@@ -129,8 +129,8 @@ namespace GARNELIO.Winform.Page
             receipt.Remark = txtRemark.Text.Trim();
             if (receipt.IsNew)
                 return component.Create(receipt);
+            receipt.TimeReceived = dtpReceived.Checked && receipt.Status == ReceiptStatus.Paid ? dtpReceived.Value : (DateTime?)null;
             receipt.Status = cmbStatus.SelectedIndex == 1 ? ReceiptStatus.Paid : ReceiptStatus.UnPay;
-            receipt.TimeReceived = dtpReceived.Checked ? dtpReceived.Value : (DateTime?)null;
             return component.Update(receipt);
         }
     }
