@@ -90,6 +90,7 @@ namespace GARNELIO.Winform
                         SideMenuSimple.Hide();
                     }
                 }
+                MainPanel.ActiveContentChanged -= new EventHandler(DockPanelMain_ActiveContentChanged);
                 MainPanel.ActiveContentChanged += new EventHandler(DockPanelMain_ActiveContentChanged);
             }
         }
@@ -146,6 +147,7 @@ namespace GARNELIO.Winform
             // page.
             if (content is IBusinessOperate)
             {
+                (content as IBusinessOperate).AfterOpenedPage -= new EventHandler(LoadPage_Lv2);
                 (content as IBusinessOperate).AfterOpenedPage += new EventHandler(LoadPage_Lv2);
             }
             content.Show(MainPanel);
@@ -158,6 +160,7 @@ namespace GARNELIO.Winform
             if (content is IBusinessOperate)
             {
                 IBusinessOperate ibo = (IBusinessOperate)content;
+                ibo.AfterOpenedPage -= new EventHandler(LoadPage_Lv2);
                 ibo.AfterOpenedPage += new EventHandler(LoadPage_Lv2);
             }
             if (content is IFunctionCtrl)
@@ -334,10 +337,10 @@ namespace GARNELIO.Winform
 
         private static void lv1Page_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // This decides using the active content, not the sender. Side menus are never closed.
+            // This decides using the page that closes. Side menus are never closed.
             // Index and cached level-one pages are hidden rather than closed, so they can be shown
             // again.
-            DockContent content = ActiveContent;
+            DockContent content = (DockContent)sender;
             if ((content.GetType() == typeof(SideMenuSimple)) || (content.GetType() == typeof(SideMenuDrop)))
             {
                 e.Cancel = true;

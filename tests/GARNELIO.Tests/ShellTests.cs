@@ -122,6 +122,8 @@ namespace GARNELIO.Tests
             Ui.Key(rooms, Keys.Control | Keys.A);
             Assert.NotEqual(all, Ui.Run(() => Ui.Find<CheckBox>(rooms, "chkAll").Checked));
             Ui.Run(() => PageLoader.LoadPage_Lv1("Receipts"));
+            Ui.Key(rooms, Keys.Control | Keys.A);
+            Assert.Equal(all, Ui.Run(() => Ui.Find<CheckBox>(rooms, "chkAll").Checked));
             Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
             var seen = new[] { Ui.Page, null, null };
             Ui.Key(rooms, Keys.F4);
@@ -134,6 +136,10 @@ namespace GARNELIO.Tests
             Assert.Same(PageLoader.Index, Ui.Page);
             Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
             Ui.Key(rooms, Keys.Control | Keys.W);
+            Assert.True(Ui.Run(() => rooms.IsHidden));
+            Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));
+            Ui.Run(() => PageLoader.LoadPage_Lv1("Receipts"));
+            Ui.Run(() => rooms.Close());
             Assert.True(Ui.Run(() => rooms.IsHidden));
 
             Ui.Run(() => PageLoader.LoadPage_Lv1("Rooms"));

@@ -11,10 +11,10 @@ namespace GARNELIO.Winform.Helper
     class ShortKeyHelper
     {
         /// <summary>
-        /// This detached instance is used until a real bar is found, and afterwards the last bar
-        /// found stays cached, so paging can act on a bar from an earlier form.
+        /// This detached instance stands in whenever the form that takes the keys has no bar.
         /// </summary>
-        private static PageBar PageBar = new PageBar();
+        private static readonly PageBar NoPageBar = new PageBar();
+        private static PageBar PageBar = NoPageBar;
         private static Form targetForm;
 
         /// <summary>
@@ -22,8 +22,7 @@ namespace GARNELIO.Winform.Helper
         /// </summary>
         public static void SetShortKey(Form frm)
         {
-            // Only one form is tracked; the most recent call wins, and keystrokes act on this form
-            // whatever the sender is.
+            // Keystrokes act on the form that receives them.
             targetForm = frm;
             // KeyPreview lets the form see keys before the focused child control handles them.
             frm.KeyPreview = true;
@@ -35,6 +34,7 @@ namespace GARNELIO.Winform.Helper
 
         private static void frm_KeyDown(object sender, KeyEventArgs e)
         {
+            targetForm = (Form)sender;
             if (e.KeyCode == Keys.Escape)
             {
                 if (targetForm is IShortKeyUsable) ((IShortKeyUsable)targetForm).Quit();
@@ -76,8 +76,7 @@ namespace GARNELIO.Winform.Helper
                 }
                 else if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Up || e.KeyCode == Keys.PageUp)
                 {
-                    // The cached bar is refreshed before each paging action; if none is found, the
-                    // previous one is used.
+                    // The bar is looked up on the form before each paging action.
                     findPageBar(targetForm);
                     PageBar.GoToPrevious();
                 }
@@ -189,6 +188,7 @@ namespace GARNELIO.Winform.Helper
         {
             // Only top-level controls and the direct children of each TabControl's selected tab
             // are checked.
+            PageBar = NoPageBar;
             foreach (Control c in parentCtrl.Controls)
             {
                 if (c is PageBar)

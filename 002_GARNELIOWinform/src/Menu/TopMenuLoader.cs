@@ -16,6 +16,7 @@ namespace GARNELIO.Winform.Menu
             }
 
             // Clearing lets Load run again without duplicate entries.
+            topMenuStrip.Visible = true;
             topMenuStrip.Items.Clear();
 
             foreach (MenuNode lv1 in PageLoader.MenuNodes)

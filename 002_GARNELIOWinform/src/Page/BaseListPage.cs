@@ -306,6 +306,7 @@ namespace GARNELIO.Winform.Page
             {
                 this.RefreshDatas();
             }
+            frm.Dispose();
         }
 
         /// <summary>
@@ -323,6 +324,7 @@ namespace GARNELIO.Winform.Page
                 {
                     this.RefreshDatas();
                 }
+                frm.Dispose();
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using GARNELIO.Winform.Const;
 using Light.Utility;
@@ -23,12 +24,11 @@ namespace GARNELIO.Winform.Page {
         /// <param name="menus"></param>
         public void Load(DockContent panel, List<MenuNode> menus, Point startPoint, int count_Per_Row) {
             panel.MaximizeBox = true;
-            // Earlier buttons are hidden and disabled but stay in Controls, so each call adds a
-            // new set on top.
-            foreach (Control ctrl in panel.Controls) {
+            // Earlier buttons are disposed, which takes them out of Controls, so each call leaves
+            // one set.
+            foreach (Control ctrl in new List<Control>(panel.Controls.Cast<Control>())) {
                 if (ctrl is Button) {
-                    ctrl.Enabled = false;
-                    ctrl.Visible = false;
+                    ctrl.Dispose();
                 }
             }
             modulePanel = panel;

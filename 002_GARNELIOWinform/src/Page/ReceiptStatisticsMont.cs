@@ -67,6 +67,7 @@ namespace GARNELIO.Winform.Page
             PageLoader.MainForm.SetFuncBtnState(FuncBtn.Product, false);
             PageLoader.MainForm.SetFuncBtnState(FuncBtn.Export, true);
             PageLoader.MainForm.SetFuncBtnState(FuncBtn.Import, false);
+            PageLoader.MainForm.SetFuncBtnState(FuncBtn.Print, false);
         }
 
         public override void Search()

@@ -78,8 +78,8 @@ namespace GARNELIO.Winform.Page
             PageLoader.MainForm.SetFuncBtnState(GARNELIO.Winform.Const.FuncBtn.Product, false);
 
             PageLoader.MainForm.SetFuncBtnState(GARNELIO.Winform.Const.FuncBtn.Export, true);
-            // Print is not set here, unlike in the base, so it keeps its previous state.
             PageLoader.MainForm.SetFuncBtnState(GARNELIO.Winform.Const.FuncBtn.Import, false);
+            PageLoader.MainForm.SetFuncBtnState(GARNELIO.Winform.Const.FuncBtn.Print, false);
         }
 
         public override void Search()

@@ -19,7 +19,7 @@ namespace GARNELIO.Winform.Style
             {
                 if (!(ts.Items[i] is ToolStripSeparator))
                 {
-                    ts.Tag = "F" + (i + 1);
+                    ts.Items[i].Tag = "F" + (i + 1);
                     ts.Items[i].Image = ImageProcessor.GetImageFrom(UIConsts.ImageFolder_Public + ts.Items[i].Name.Split('_')[1] + ".png");
                     // The pressed icon is swapped in on MouseDown and put back on MouseUp, so both
                     // handlers are attached together.
