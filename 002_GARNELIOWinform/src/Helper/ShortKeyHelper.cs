@@ -15,15 +15,12 @@ namespace GARNELIO.Winform.Helper
         /// </summary>
         private static readonly PageBar NoPageBar = new PageBar();
         private static PageBar PageBar = NoPageBar;
-        private static Form targetForm;
 
         /// <summary>
         /// 界面启用shortkey
         /// </summary>
         public static void SetShortKey(Form frm)
         {
-            // Keystrokes act on the form that receives them.
-            targetForm = frm;
             // KeyPreview lets the form see keys before the focused child control handles them.
             frm.KeyPreview = true;
             // Unsubscribing first keeps repeated calls on the same form from running the handler
@@ -34,7 +31,8 @@ namespace GARNELIO.Winform.Helper
 
         private static void frm_KeyDown(object sender, KeyEventArgs e)
         {
-            targetForm = (Form)sender;
+            // Keystrokes act on the form that receives them.
+            Form targetForm = (Form)sender;
             if (e.KeyCode == Keys.Escape)
             {
                 if (targetForm is IShortKeyUsable) ((IShortKeyUsable)targetForm).Quit();
