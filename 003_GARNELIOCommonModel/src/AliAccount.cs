@@ -18,6 +18,7 @@ namespace GARNELIO.Common.Model
         /// <summary>
         /// 房东ID
         /// </summary>
+        [Property]
         public int LandlordId
         {
             get { return _LandlordId; }
@@ -31,6 +32,7 @@ namespace GARNELIO.Common.Model
         /// <summary>
         /// 支付宝账号
         /// </summary>
+        [Property]
         public string AccountName
         {
             get { return _AccountName; }

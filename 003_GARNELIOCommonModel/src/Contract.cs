@@ -148,7 +148,7 @@ namespace GARNELIO.Common.Model
         /// <summary>
         /// 使用的模板
         /// </summary>
-        private Template template = new Template();
+        private Template template;
 
         /// <summary>
         /// 状态
@@ -439,8 +439,8 @@ namespace GARNELIO.Common.Model
         [BelongsTo("Template_ID", NotFoundBehaviour = NotFoundBehaviour.Ignore)]
         public Template Template
         {
-            // Starts as a new, unsaved Template, so it is non-null before anything is assigned.
-            // There is no cascade, so a template is never saved through the contract.
+            // Starts as null, as no template is assigned. There is no cascade, so a template is
+            // never saved through the contract.
             get { return template; }
             set { template = value; }
         }

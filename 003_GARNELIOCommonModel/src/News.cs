@@ -33,9 +33,9 @@ namespace GARNELIO.Common.Model
             get
             {
                 // A title longer than 10 characters keeps its first 10 plus "...", so the result
-                // is at most 13 characters. This expects a non-null Title, which ValidateRules
-                // does not require.
-                if (Title.Length > 10)
+                // is at most 13 characters. A null Title, which ValidateRules allows, is returned
+                // as it is.
+                if (Title != null && Title.Length > 10)
                     return Title.Substring(0, 10) + "...";
                 else return Title;
             }

@@ -12,24 +12,28 @@ namespace GARNELIO.Common.Model
     public class PayInfor : Entity
     {
         private string _OrderCode;
+        [Property]
         public string orderCode
         {
             get { return _OrderCode; }
             set { _OrderCode = value; }
         }
         private int _LandlordId;
+        [Property]
         public int LandlordId
         {
             get { return _LandlordId; }
             set { _LandlordId = value; }
         }
         private int _RoomId;
+        [Property]
         public int RoomId
         {
             get { return _RoomId; }
             set { _RoomId = value; }
         }
         private int _CustomerId;
+        [Property]
         public int CustomerId
         {
             get { return _CustomerId; }
@@ -39,6 +43,7 @@ namespace GARNELIO.Common.Model
         /// Month is a plain int; this class places no range or format on it.
         /// </summary>
         private int _Month;
+        [Property]
         public int Month
         {
             get { return _Month; }
@@ -48,12 +53,14 @@ namespace GARNELIO.Common.Model
         /// Money is decimal, so amounts keep their cents.
         /// </summary>
         private decimal _Money;
+        [Property]
         public decimal Money
         {
             get { return _Money; }
             set { _Money = value; }
         }
         private DateTime _PayDateTime;
+        [Property]
         public DateTime PayDateTime
         {
             get { return _PayDateTime; }
@@ -63,6 +70,7 @@ namespace GARNELIO.Common.Model
         /// Status is a raw int whose codes are not defined in this class.
         /// </summary>
         private int _Status;
+        [Property]
         public int status
         {
             get { return _Status; }

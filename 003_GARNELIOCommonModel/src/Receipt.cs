@@ -233,9 +233,9 @@ namespace GARNELIO.Common.Model
                 // A collection day of 0 or below falls back to the first of the month.
                 if(num<0)
                     num=0;
-                // Days past the end of the month roll over. With DayReceived 31, a 30-day month
-                // gives the first day of the next month.
-                DateTime d= value.GetStartOfMonth().AddDays(num); 
+                // Days past the end of the month fall on its last day. With DayReceived 31, a 30-day
+                // month gives the 30th.
+                DateTime d= value.GetStartOfMonth().AddDays(Math.Min(num, DateTime.DaysInMonth(value.Year, value.Month)-1)); 
                 SetValue("TimeReceipt", d); 
             }
         }

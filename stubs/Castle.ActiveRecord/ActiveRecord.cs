@@ -169,13 +169,11 @@ namespace Castle.ActiveRecord
 
         public static void Create(object entity)
         {
-            DropUnsavedReferences(entity);
             Execute(s => s.Save(entity));
         }
 
         public static void Update(object entity)
         {
-            DropUnsavedReferences(entity);
             Execute(s => { if (!s.Contains(entity)) s.Update(entity); return 0; });
         }
 
@@ -187,21 +185,6 @@ namespace Castle.ActiveRecord
         public static void Refresh(object entity)
         {
             Execute(s => { s.Refresh(entity); return 0; });
-        }
-
-        /// <summary>
-        /// A reference without cascade to an object that was never saved (ID 0) is stored as
-        /// null, as it reads back when the row it names is not found.
-        /// </summary>
-        private static void DropUnsavedReferences(object entity)
-        {
-            foreach (var p in entity.GetType().GetProperties())
-            {
-                var belongsTo = (BelongsToAttribute)Attribute.GetCustomAttribute(p, typeof(BelongsToAttribute), true);
-                var value = belongsTo != null && belongsTo.Cascade == CascadeEnum.None ? p.GetValue(entity) : null;
-                if (value != null && Equals(value.GetType().GetProperty("ID").GetValue(value), 0))
-                    p.SetValue(entity, null);
-            }
         }
     }
 

@@ -41,6 +41,8 @@ namespace GARNELIO.Tests
             var months = (Component.ReceiptComponent)receipts;
             Assert.Contains(months.GetByMonth(DateTime.Now), r => r.ID == bill.ID);
             Assert.DoesNotContain(months.GetByMonth(DateTime.Now.AddMonths(-1)), r => r.ID == bill.ID);
+            ServerHelper.Settings.DayReceived = 31;
+            Assert.Equal(new DateTime(2027, 2, 28), new Receipt { TimeReceipt = new DateTime(2027, 2, 10) }.TimeReceipt);
             var settings = TestDb.Create<ISettingsComponent>().Get();
             Assert.Equal(new object[] { 5m, 1.2m, "幸福路3号" }, new object[] { settings.WaterPrice, settings.PowerPrice, settings.Address });
         }
@@ -80,6 +82,18 @@ namespace GARNELIO.Tests
             Assert.Empty(receipts.SearchTable(new SearchArgs(), page).Rows);
             var history = receipts.SearchHistoryTable(new SearchArgs(), page);
             Assert.Equal(bill.ID, history.Rows.Cast<DataRow>().Single()["条目ID"]);
+        }
+
+        [Fact]
+        public void PaymentRecordsKeepTheirFields()
+        {
+            var pay = new PayInfor { orderCode = "P1", RoomId = 3, Money = 900.5m, status = 1 };
+            pay.Create();
+            var account = new AliAccount { LandlordId = user.ID, AccountName = "pay@example.com" };
+            account.Create();
+            pay = EntityMediator<PayInfor>.FindByProperty("ID", pay.ID);
+            Assert.Equal(new object[] { "P1", 3, 900.5m, 1 }, new object[] { pay.orderCode, pay.RoomId, pay.Money, pay.status });
+            Assert.Equal("pay@example.com", EntityMediator<AliAccount>.FindByProperty("ID", account.ID).AccountName);
         }
 
         [Fact]

@@ -113,10 +113,10 @@ namespace GARNELIO.Tests
             Assert.Equal(number, exported.Rows.Cast<DataRow>().Single()["房号"]);
 
             var rooms = new DataTable("房间");
-            foreach (var header in new[] { "房号*", "价格*", "楼层*", "地址*" })
+            foreach (var header in new[] { "房号*", "价格*", "楼层*", "地址*", "水表抄底（立方）", "电表抄底（度）" })
                 rooms.Columns.Add(header);
-            rooms.Rows.Add(number + "I", "700", "3", "导入路");
-            rooms.Rows.Add(number, "700", "3", "导出路");
+            rooms.Rows.Add(number + "I", "700", "3", "导入路", "5", "9");
+            rooms.Rows.Add(number, "700", "3", "导出路", "5", "9");
             string file = Path.Combine(folder, "rooms.xls");
             new FileHelper().Export(rooms, file, DataFileType.Excel);
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Import));
@@ -124,6 +124,8 @@ namespace GARNELIO.Tests
             Assert.Equal("成功导入 1 条。" + Environment.NewLine + "导出路 房号 " + number + " 已存在，请重新输入！" + Environment.NewLine, Ui.Answer("OK"));
             Ui.Search(page, number + "I");
             Assert.Equal(1, Ui.Run(() => Grid.Rows.Count));
+            var imported = TestDb.Create<IRoomComponent>().GetByNumber("导入路", number + "I");
+            Assert.Equal(new[] { 5m, 9m }, new[] { imported.LastWaterQuantity, imported.LastPowerQuantity });
         }
     }
 }
