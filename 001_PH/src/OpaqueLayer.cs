@@ -121,8 +121,10 @@ namespace PH
         {
             base.OnPaint(e);
             Rectangle rect = new Rectangle(0, 0, this.Size.Width, this.Size.Height);
-            e.Graphics.DrawRectangle(new Pen(Color.FromArgb(_alpha, _maskColor), 0), rect);
-            e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(_alpha, _maskColor)), rect);
+            using (Pen pen = new Pen(Color.FromArgb(_alpha, _maskColor), 0))
+                e.Graphics.DrawRectangle(pen, rect);
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(_alpha, _maskColor)))
+                e.Graphics.FillRectangle(brush, rect);
             if (!_animated)
             {
                 //画静态图片
@@ -133,7 +135,8 @@ namespace PH
             // The image must be non-null even when animated, because its size places the text.
             // With location (20,20) and a 32×32 image, the text starts at x = 53 and y = 31.
             int loadingTextTop = _loadingImageLocation.Y + _loadingImage.Height / 2 - 5;
-            e.Graphics.DrawString(_loadingText, _textFont, new SolidBrush(_textColor), new Point(loadingTextLeft,loadingTextTop));
+            using (SolidBrush textBrush = new SolidBrush(_textColor))
+                e.Graphics.DrawString(_loadingText, _textFont, textBrush, new Point(loadingTextLeft,loadingTextTop));
         }
     }
 }
