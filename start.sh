@@ -5,7 +5,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 bash .ci/services
 export FONTCONFIG_FILE="$PWD/.ci/fonts.conf"
-[ -f 002_GARNELIOWinform/bin/Debug/net48/GARNELIO.Winform.exe ] || dotnet build GARNELIO.sln -nologo -v q
-cd 002_GARNELIOWinform/bin/Debug/net48
+[ -f GARNELIO.Winform/bin/Debug/net48/GARNELIO.Winform.exe ] || dotnet build GARNELIO.sln -nologo -v q
+cd GARNELIO.Winform/bin/Debug/net48
 export MONO_IOMAP=all
 if [ -n "${DISPLAY:-}" ]; then exec mono GARNELIO.Winform.exe; else exec xvfb-run -a -s "-screen 0 1280x800x24" mono GARNELIO.Winform.exe; fi
