@@ -23,13 +23,10 @@ namespace GARNELIO.Winform{
         /// </summary>
         /// <param name="frm"></param>
         public static void SetRoundRectRegion(Form frm) {
-
-            GraphicsPath path = new GraphicsPath();
             // The region is built from the size at call time and does not follow later resizes, so
             // call this after the final size is set.
             Rectangle rect = new Rectangle(0, 0, frm.Width, frm.Height);
-            path = WinGetRoundedRectPath(rect, 30);
-            frm.Region = new Region(path);
+            frm.Region = new Region(WinGetRoundedRectPath(rect, 30));
         }
         /// <summary>
         ///  生成圆角背景的路径

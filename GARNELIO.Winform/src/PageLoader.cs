@@ -7,7 +7,6 @@ namespace GARNELIO.Winform
     using System.Windows.Forms;
     using System.Xml.Linq;
     using WeifenLuo.WinFormsUI.Docking;
-    using GARNELIO.Winform;
     using GARNELIO.Winform.Helper;
     using GARNELIO.Winform.Menu;
     using GARNELIO.Winform.Page;
@@ -101,7 +100,7 @@ namespace GARNELIO.Winform
             {
                 Index = new Index();
                 Index.HideOnClose = true;
-                (Index as Control).VisibleChanged += new EventHandler(page_VisibleChanged);
+                Index.VisibleChanged += new EventHandler(page_VisibleChanged);
                 // Index is registered here so it can be restored when the last other page closes.
                 PageCache_Visiable.Add(Index, DateTime.Now.TimeOfDay);
             }
@@ -128,19 +127,12 @@ namespace GARNELIO.Winform
             }
             if (content == null)
             {
-                try
-                {
-                    content = (DockContent)Activator.CreateInstance(type);
-                }
-                catch (Exception exc)
-                {
-                    throw exc;
-                }
+                content = (DockContent)Activator.CreateInstance(type);
                 // Closing only hides the page. It stays in PageCache_Lv1 and is reused on the next
                 // open instead of being rebuilt.
                 content.HideOnClose = true;
                 content.FormClosing += new FormClosingEventHandler(lv1Page_FormClosing);
-                (content as Control).VisibleChanged += new EventHandler(page_VisibleChanged);
+                content.VisibleChanged += new EventHandler(page_VisibleChanged);
                 PageCache_Lv1.Add(content);
             }
             // Level-two pages are opened through this event, which is raised by the level-one
@@ -167,11 +159,11 @@ namespace GARNELIO.Winform
             {
                 ((IFunctionCtrl)content).SetFuncBtnState();
             }
-            (content as Control).VisibleChanged += new EventHandler(page_VisibleChanged);
+            content.VisibleChanged += new EventHandler(page_VisibleChanged);
             content.FormClosing += new FormClosingEventHandler(lv2Page_FormClosing);
             // The sender may already have been disposed by the time the event fires. Showing a
             // disposed form would throw.
-            if (!(content as Control).IsDisposed)
+            if (!content.IsDisposed)
             {
                 content.Show(MainPanel);
             }
@@ -179,17 +171,9 @@ namespace GARNELIO.Winform
 
         public static void LoadPage(Type type)
         {
-            DockContent content = null;
-            try
-            {
-                content = (DockContent)Activator.CreateInstance(type);
-            }
-            catch (Exception exc)
-            {
-                throw exc;
-            }
+            DockContent content = (DockContent)Activator.CreateInstance(type);
             content.HideOnClose = true;
-            (content as Control).VisibleChanged += new EventHandler(page_VisibleChanged);
+            content.VisibleChanged += new EventHandler(page_VisibleChanged);
             content.FormClosing += new FormClosingEventHandler(lv2Page_FormClosing);
             content.Show(MainPanel);
         }
@@ -304,7 +288,7 @@ namespace GARNELIO.Winform
                 DockContent content = (PageCache_Visiable.FirstOrDefault<KeyValuePair<DockContent, TimeSpan>>(d => d.Value == PageCache_Visiable.Max<KeyValuePair<DockContent, TimeSpan>, TimeSpan>(f => f.Value))).Key;
                 // A page may be disposed while it is still in the map, so it is checked before
                 // being shown.
-                if (!(content as Control).IsDisposed)
+                if (!content.IsDisposed)
                 {
                     if (content is IFunctionCtrl)
                     {
@@ -374,7 +358,7 @@ namespace GARNELIO.Winform
                     if (PageCache_Visiable.Count != 0)
                     {
                         DockContent content = (PageCache_Visiable.FirstOrDefault<KeyValuePair<DockContent, TimeSpan>>(d => d.Value == PageCache_Visiable.Max<KeyValuePair<DockContent, TimeSpan>, TimeSpan>(f => f.Value))).Key;
-                        if (!(content as Control).IsDisposed)
+                        if (!content.IsDisposed)
                         {
                             content.Show(MainPanel);
                         }

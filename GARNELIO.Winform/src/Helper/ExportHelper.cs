@@ -33,11 +33,9 @@ namespace GARNELIO.Winform.Helper
                     // existing file with the same name is passed straight to the export.
                     string fileName = dlg.SelectedPath + "\\" + dt.TableName + ".xls";
                     helper.Export(dt, fileName, DataFileType.Excel);
-
-                    // The result object only carries the message; exceptions from the export skip
-                    // this and reach the warning in the catch block.
-                    OperateResult result = new OperateResult { IsSucced = true, Message = "导出成功！已保存为文件:" + fileName };
-                    MsgBox.Information(result.Message);
+                    // Exceptions from the export skip this and reach the warning in the catch
+                    // block.
+                    MsgBox.Information("导出成功！已保存为文件:" + fileName);
                 }
             }
             catch (Exception ex)
@@ -83,7 +81,6 @@ namespace GARNELIO.Winform.Helper
                 OpenFileDialog dlg = new OpenFileDialog();
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    FileHelper helper = new FileHelper();
                     DataSet data = helper.Import(dlg.FileName);
                     OperateResult result = ServerApplication.ComponentFactory.Create<IDataImport>(componentNodeName).Import(data);
                     MsgBox.Information(result.Message);

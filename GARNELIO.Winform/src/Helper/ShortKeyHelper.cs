@@ -65,11 +65,10 @@ namespace GARNELIO.Winform.Helper
                 }
                 else if (e.KeyCode == Keys.W)
                 {
-                    // The side menu is kept open, and the active content is assumed to be a Form
-                    // for the cast.
+                    // The side menu is kept open.
                     if (PageLoader.ActiveContent != null && PageLoader.ActiveContent != PageLoader.SideMenuSimple)
                     {
-                        ((Form)PageLoader.ActiveContent).Close();
+                        PageLoader.ActiveContent.Close();
                     }
                 }
                 else if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Up || e.KeyCode == Keys.PageUp)

@@ -78,7 +78,7 @@ namespace GARNELIO.Winform.Menu
                             ControlName = child.ID,
                             Caption = child.DisplayText,
                             Location = child.DisplayOrder,
-                            ParentControl = node.ID.ToString()
+                            ParentControl = node.ID
                         };
                         controlInfoList.Add(ctlLv2);
                     }

@@ -341,8 +341,7 @@ namespace GARNELIO.Winform.Page
                     MsgBox.Warning("请勾选要删除的项！");
                     return ;
                 }
-                DialogResult dr = MsgBox.Delete("确定要删除吗?");
-                if (dr == DialogResult.Yes)
+                if (MsgBox.Delete("确定要删除吗?") == DialogResult.Yes)
                 {
                     // ids is never empty here, so res is always replaced by a real Delete result.
                     OperateResult res = new OperateResult();
@@ -401,15 +400,13 @@ namespace GARNELIO.Winform.Page
         public List<int> GetSelectedValues()
         {
             List<int> ret = new List<int>();
-            int id;
             foreach (DataGridViewRow row in this.dgvMain.Rows)
             {
                 // Column 0 is taken as the check box column, and its formatted value must cast to
                 // bool. The result follows grid row order.
                 if ((bool)row.Cells[0].FormattedValue)
                 {
-                    id = StringHelper.ToInt(row.Cells["条目ID"].Value.ToString());
-                    ret.Add(id);
+                    ret.Add(StringHelper.ToInt(row.Cells["条目ID"].Value.ToString()));
                 }
             }
             return ret;

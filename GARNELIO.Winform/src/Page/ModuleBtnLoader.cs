@@ -32,8 +32,7 @@ namespace GARNELIO.Winform.Page {
                 }
             }
             modulePanel = panel;
-            int menuCount = menus.Count;
-            for (int menuIndex = 0; menuIndex < menuCount; menuIndex++) {
+            for (int menuIndex = 0; menuIndex < menus.Count; menuIndex++) {
                 MenuNode m = menus[menuIndex];
                 Button btn = new Button();
                 // The click handler reads Name back as the menu ID to open the page.

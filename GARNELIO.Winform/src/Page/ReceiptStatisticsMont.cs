@@ -74,14 +74,14 @@ namespace GARNELIO.Winform.Page
         {
             var searchArgs = base.searchBar.GetSearchArgs();
             var component = ServerApplication.ComponentFactory.Create<IReportComponent>();
-          // Column 0 must hold the amount and column 1 the month; a table with fewer than two
-          // columns throws on the renames below.
-          var table=  component.Get(ReportMode.Month, searchArgs.StartDate, searchArgs.EndDate);
+            // Column 0 must hold the amount and column 1 the month; a table with fewer than two
+            // columns throws on the renames below.
+            var table = component.Get(ReportMode.Month, searchArgs.StartDate, searchArgs.EndDate);
             // Renamed before binding so the grid picks up these headers; reusing a name another
             // column already has throws DuplicateNameException.
             table.Columns[0].ColumnName = "金额";
-          table.Columns[1].ColumnName = "月份";
-          dgvMain.DataSource = table;
+            table.Columns[1].ColumnName = "月份";
+            dgvMain.DataSource = table;
         }
 
         protected override void Dispose(bool disposing)

@@ -86,12 +86,12 @@ namespace GARNELIO.Winform.Page
         {
             // The search bar is hidden, so the dates are whatever it holds by default.
             SearchArgs args = searchBar.GetSearchArgs();
-            IReportComponent componet = ServerApplication.ComponentFactory.Create<IReportComponent>();
-            var table = componet.Get(ReportMode.Year, args.StartDate, args.EndDate);
+            IReportComponent component = ServerApplication.ComponentFactory.Create<IReportComponent>();
+            var table = component.Get(ReportMode.Year, args.StartDate, args.EndDate);
             // Renaming is by position, so the report table must have the amount first and the year
             // second.
             table.Columns[0].ColumnName = "金额";   // 字段名重新命名
-            table.Columns[1].ColumnName = "年份";            
+            table.Columns[1].ColumnName = "年份";
             dgvMain.DataSource = table;
         }
     }

@@ -93,8 +93,7 @@ namespace GARNELIO.Winform.Page {
         }
 
         public override void Print() {
-            ITemplateComponent c = ServerApplication.ComponentFactory.Create<ITemplateComponent>();
-            tpl = c.Get(TemplateUseAt.ReceiptBill);
+            tpl = ServerApplication.ComponentFactory.Create<ITemplateComponent>().Get(TemplateUseAt.ReceiptBill);
             if (tpl == null) {
                 MsgBox.Warning("没有找到可用的打印模板！");
                 return;
@@ -113,10 +112,8 @@ namespace GARNELIO.Winform.Page {
                 this.pageSetupDialog1.EnableMetric = true;
 
                 DrawPage dp = DrawHelper.GetDrawPageFromXmlString(tpl.Content);
-                System.Drawing.Printing.PaperSize custom = new System.Drawing.Printing.PaperSize("Custom Size", dp.Size.Width, dp.Size.Height);
-                System.Drawing.Printing.Margins margins = dp.Margins;
-                this.pageSetupDialog1.PageSettings.PaperSize = custom;
-                this.pageSetupDialog1.PageSettings.Margins = margins;
+                this.pageSetupDialog1.PageSettings.PaperSize = new System.Drawing.Printing.PaperSize("Custom Size", dp.Size.Width, dp.Size.Height);
+                this.pageSetupDialog1.PageSettings.Margins = dp.Margins;
                 this.pageSetupDialog1.PageSettings.Landscape = dp.Landscape;
                 if (this.pageSetupDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                     this.printPreviewDialog1.ShowDialog();

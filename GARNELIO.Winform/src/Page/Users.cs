@@ -17,8 +17,7 @@ namespace GARNELIO.Winform.Page
         #region override
         public override Form GetCreateForm()
         {
-            Form form = new UserEdit() { Text = "新增用户" };
-            return form;
+            return new UserEdit() { Text = "新增用户" };
         }
         public override Form GetEditForm(int id)
         {

@@ -14,8 +14,7 @@ namespace GARNELIO.Winform.Style
         /// </summary>
         public static void SetFunctionBtnStyle(ToolStrip ts)
         {
-            int i;
-            for (i = 0; i < ts.Items.Count; i++)
+            for (int i = 0; i < ts.Items.Count; i++)
             {
                 if (!(ts.Items[i] is ToolStripSeparator))
                 {
@@ -30,8 +29,7 @@ namespace GARNELIO.Winform.Style
             // Icons and handlers are set even when the bar ends up hidden.
             if (!StyleHelper.FuncBar_Visible)
             {
-                ts.Visible = false;             
-            
+                ts.Visible = false;
             }
         }
         #region 按钮事件
