@@ -32,10 +32,9 @@ namespace GARNELIO.Winform{
         ///  生成圆角背景的路径
         /// </summary>
         /// <param name="rect"></param>
-        /// <param name="radius"></param>
+        /// <param name="diameter"></param>
         /// <returns></returns>
-        private static GraphicsPath WinGetRoundedRectPath(Rectangle rect, int radius) {
-            int diameter = radius;
+        private static GraphicsPath WinGetRoundedRectPath(Rectangle rect, int diameter) {
             Rectangle arcRect = new Rectangle(rect.Location, new Size(diameter, diameter));
             GraphicsPath path = new GraphicsPath();
             // Arcs run clockwise from the top-left corner. Each AddArc joins the previous end with

@@ -69,7 +69,7 @@ namespace GARNELIO.Winform
                     // menu stays docked.
                     SideMenuDrop = new SideMenuDrop(MainPanel);
                     SideMenuDrop.DockState = StyleHelper.SideMenu_DockState;
-                    SideMenuDrop.BtnMenu_Click += new EventHandler(sideMenuDrop_BtnMenu_Click);
+                    SideMenuDrop.BtnMenu_Click += new EventHandler(sideMenu_BtnMenu_Click);
                     if (!StyleHelper.SideMenu_Visible)
                     {
                         SideMenuDrop.Hide();
@@ -83,7 +83,7 @@ namespace GARNELIO.Winform
                     }
                     SideMenuSimple = new SideMenuSimple(MainPanel);
                     SideMenuSimple.DockState = StyleHelper.SideMenu_DockState;
-                    SideMenuSimple.BtnMenu_Click += new EventHandler(sideMenuDrop_BtnMenu_Click);
+                    SideMenuSimple.BtnMenu_Click += new EventHandler(sideMenu_BtnMenu_Click);
                     if (!StyleHelper.SideMenu_Visible)
                     {
                         SideMenuSimple.Hide();
@@ -203,12 +203,12 @@ namespace GARNELIO.Winform
                 where !c.DockHandler.IsHidden && c.GetType() != typeof(SideMenuDrop) && !(c.GetType() == typeof(SideMenuSimple)) select c;
             if (con.Count<IDockContent>() > 0)
             {
-                List<IDockContent> contens = con.ToList<IDockContent>();
+                List<IDockContent> contents = con.ToList<IDockContent>();
                 // Cycles to the next visible page and wraps around. With 3 pages and the active
                 // one at position 2, (2+1)%3 gives 0. If the active content is not in the list,
                 // IndexOf gives -1, so the first page is shown.
-                int index = (contens.IndexOf(ActiveContent) + 1) % contens.Count;
-                (contens[index] as DockContent).Show(MainPanel);
+                int index = (contents.IndexOf(ActiveContent) + 1) % contents.Count;
+                (contents[index] as DockContent).Show(MainPanel);
             }
         }
 
@@ -312,7 +312,7 @@ namespace GARNELIO.Winform
             }
         }
 
-        private static void sideMenuDrop_BtnMenu_Click(object sender, EventArgs e)
+        private static void sideMenu_BtnMenu_Click(object sender, EventArgs e)
         {
             Control btn = sender as Control;
             // The button Name carries the menu ID looked up in PageMapping.

@@ -22,15 +22,15 @@ namespace GARNELIO.Winform
         public System.Drawing.Image Form_BorderVertical;
 
 
-        private string bz;//风格名称
+        private string styleName;//风格名称
 
         /// <summary>
         /// 风格名称
         /// </summary>
         public string StyleName
         {
-            get { return bz; }
-            set { bz = value; }
+            get { return styleName; }
+            set { styleName = value; }
         }
 
         /// <summary>

@@ -39,11 +39,11 @@ namespace GARNELIO.Winform.Helper
             if (!beginMove)
                 return;
             //按照鼠标移动的位置计算控件要移动的位置                          
-            int length = e.X - mouse_StartPoint.X;//计算横向偏移
-            int width = e.Y - mouse_StartPoint.Y;//计算纵向偏移
+            int offsetX = e.X - mouse_StartPoint.X;//计算横向偏移
+            int offsetY = e.Y - mouse_StartPoint.Y;//计算纵向偏移
             //控件的位置向量=控件原位置+鼠标偏移的向量； 
-            TargetControl.Location = new Point(TargetControl.Location.X + length,
-                                                        TargetControl.Location.Y + width);
+            TargetControl.Location = new Point(TargetControl.Location.X + offsetX,
+                                                        TargetControl.Location.Y + offsetY);
         }
 
         static void ctl_MouseDown(object sender, MouseEventArgs e)

@@ -15,16 +15,16 @@ namespace GARNELIO.Winform.Menu
         private List<DockContent> Cache_Module = new List<DockContent>();
         //主界面的停靠控件
         DockPanel dockPnlMain = new DockPanel();
-        private string styleName;
-        public string StyleName
+        private string imageFolder;
+        public string ImageFolder
         {
             get
             {
-                return styleName;
+                return imageFolder;
             }
             set
             {
-                styleName = value;
+                imageFolder = value;
             }
         }
 
@@ -91,16 +91,16 @@ namespace GARNELIO.Winform.Menu
             this.MenuBar.Initialize(controlInfoList);
 
             //第三步：设置侧边菜单的样式
-            StyleName = UIConsts.ImageFolder_Public;
+            ImageFolder = UIConsts.ImageFolder_Public;
             Color activeColor = Color.Gray;
-            // File names are joined straight onto StyleName, so the folder value must end with a
+            // File names are joined straight onto ImageFolder, so the folder value must end with a
             // path separator.
-            Image lv1_Back_Sel_Image = ImageProcessor.GetImageFrom(StyleName + "Menu_Lv1_Head.png");
-            Image lv1_Back_Image = ImageProcessor.GetImageFrom(StyleName + "Menu_Lv1_Backgroud.png");
-            Image lv1_Back_Hot_Image = ImageProcessor.GetImageFrom(StyleName + "Menu_Lv1_Backgroud_Down.png");
-            Image lv2_Back_Sel_Image = ImageProcessor.GetImageFrom(StyleName + "Menu_Lv2_Head.png");
-            Image lv2_Back_Image = ImageProcessor.GetImageFrom(StyleName + "Menu_Lv2_Backgroud.png");
-            Image lv2_Back_Hot_Image = ImageProcessor.GetImageFrom(StyleName + "Menu_Lv2_Backgroud_Down.png");
+            Image lv1_Back_Sel_Image = ImageProcessor.GetImageFrom(ImageFolder + "Menu_Lv1_Head.png");
+            Image lv1_Back_Image = ImageProcessor.GetImageFrom(ImageFolder + "Menu_Lv1_Backgroud.png");
+            Image lv1_Back_Hot_Image = ImageProcessor.GetImageFrom(ImageFolder + "Menu_Lv1_Backgroud_Down.png");
+            Image lv2_Back_Sel_Image = ImageProcessor.GetImageFrom(ImageFolder + "Menu_Lv2_Head.png");
+            Image lv2_Back_Image = ImageProcessor.GetImageFrom(ImageFolder + "Menu_Lv2_Backgroud.png");
+            Image lv2_Back_Hot_Image = ImageProcessor.GetImageFrom(ImageFolder + "Menu_Lv2_Backgroud_Down.png");
             this.MenuBar.SetStyle(activeColor, lv1_Back_Sel_Image, lv1_Back_Sel_Image, lv1_Back_Image, lv1_Back_Hot_Image, lv2_Back_Sel_Image, lv2_Back_Image, lv2_Back_Hot_Image);
 
             //第五步：添加菜单项的响应事件,
@@ -110,26 +110,26 @@ namespace GARNELIO.Winform.Menu
             MenuBar.Lv2_Btn_Click += new System.EventHandler(SideMenuItem_Click);
         }
 
-        private EventHandler em;
+        private EventHandler btnMenuClick;
         public event EventHandler BtnMenu_Click
         {
             add
             {
-                em += value;
+                btnMenuClick += value;
 
             }
             remove
             {
-                em -= value;
+                btnMenuClick -= value;
             }
         }
 
         private void SideMenuItem_Click(Object sender, EventArgs e)
         {
             // When nothing is subscribed, menu clicks are simply dropped.
-            if (em != null)
+            if (btnMenuClick != null)
             {
-                em(sender, e);
+                btnMenuClick(sender, e);
             }
         }
 

@@ -157,7 +157,7 @@ namespace GARNELIO.Winform.Page
             }
             this.RefreshDatas();
             this.dgvMain.CellDoubleClick += new DataGridViewCellEventHandler(dgvMain_CellDoubleClick);
-            this.dgvMain.KeyDown += new KeyEventHandler(dgvWait_KeyDown); //回车键编辑
+            this.dgvMain.KeyDown += new KeyEventHandler(dgvMain_KeyDown); //回车键编辑
             if (this.HasChooseColumn)
             {
                 this.chkAll.Visible = true;
@@ -179,7 +179,7 @@ namespace GARNELIO.Winform.Page
             this.EditSelect();
         }
 
-        private void dgvWait_KeyDown(object sender, KeyEventArgs e)
+        private void dgvMain_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {

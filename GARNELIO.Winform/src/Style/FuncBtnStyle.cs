@@ -22,8 +22,8 @@ namespace GARNELIO.Winform.Style
                     ts.Items[i].Image = ImageProcessor.GetImageFrom(UIConsts.ImageFolder_Public + ts.Items[i].Name.Split('_')[1] + ".png");
                     // The pressed icon is swapped in on MouseDown and put back on MouseUp, so both
                     // handlers are attached together.
-                    ts.Items[i].MouseDown += new MouseEventHandler(StyleManager_MouseDown);
-                    ts.Items[i].MouseUp += new MouseEventHandler(StyleManager_MouseUp);
+                    ts.Items[i].MouseDown += new MouseEventHandler(FuncBtn_MouseDown);
+                    ts.Items[i].MouseUp += new MouseEventHandler(FuncBtn_MouseUp);
                 }
             }
             // Icons and handlers are set even when the bar ends up hidden.
@@ -34,7 +34,7 @@ namespace GARNELIO.Winform.Style
         }
         #region 按钮事件
 
-        private static void StyleManager_MouseUp(object sender, MouseEventArgs e)
+        private static void FuncBtn_MouseUp(object sender, MouseEventArgs e)
         {
             ToolStripButton btn = sender as ToolStripButton;
             if (btn != null)
@@ -46,7 +46,7 @@ namespace GARNELIO.Winform.Style
         /// <summary>
         /// Only ToolStripButton senders change. The pressed icon uses the same name with "_b.png".
         /// </summary>
-        private static void StyleManager_MouseDown(object sender, MouseEventArgs e)
+        private static void FuncBtn_MouseDown(object sender, MouseEventArgs e)
         {
             ToolStripButton btn = sender as ToolStripButton;
             if (btn != null)
