@@ -7,6 +7,7 @@ namespace GARNELIO.Winform
     using System.Windows.Forms;
     using System.Xml.Linq;
     using WeifenLuo.WinFormsUI.Docking;
+    using GARNELIO.Winform.Const;
     using GARNELIO.Winform.Helper;
     using GARNELIO.Winform.Menu;
     using GARNELIO.Winform.Page;
@@ -239,11 +240,11 @@ namespace GARNELIO.Winform
             TopMenu.SendToBack();
             if (visible)
             {
-                ApplicationSetting.WriteAppSetting("TopMenu_Visible", "1");
+                ApplicationSetting.WriteAppSetting(UIConsts.AppNode_TopMenu_Visible, "1");
             }
             else
             {
-                ApplicationSetting.WriteAppSetting("TopMenu_Visible", "0");
+                ApplicationSetting.WriteAppSetting(UIConsts.AppNode_TopMenu_Visible, "0");
             }
         }
 
@@ -253,11 +254,11 @@ namespace GARNELIO.Winform
             TopMenu.SendToBack();
             if (visible)
             {
-                ApplicationSetting.WriteAppSetting("FuncBar_Visible", "1");
+                ApplicationSetting.WriteAppSetting(UIConsts.AppNode_FuncBar_Visible, "1");
             }
             else
             {
-                ApplicationSetting.WriteAppSetting("FuncBar_Visible", "0");
+                ApplicationSetting.WriteAppSetting(UIConsts.AppNode_FuncBar_Visible, "0");
             }
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using GARNELIO.Common.Model;
+using GARNELIO.Winform.Const;
 using Light.Framework.Castle;
 using Light.Utility;
 
@@ -17,7 +18,7 @@ namespace GARNELIO.Winform.Helper
         /// This is read once, when the type is initialized. The menu, style reads and style writes
         /// all share this one file.
         /// </summary>
-        public static string MenuPath = ApplicationSetting.ReadAppSetting("MenuFilePath", "Data\\menu.xml");
+        public static string MenuPath = ApplicationSetting.ReadAppSetting(UIConsts.ConfigNode_MenuPath, "Data\\menu.xml");
 
         /// <summary>
         /// 获取菜单列表

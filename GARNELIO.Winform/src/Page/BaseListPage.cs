@@ -318,7 +318,7 @@ namespace GARNELIO.Winform.Page
             {
                 // Edits the current row, not the checked rows. Its "条目ID" value is converted
                 // through its string form.
-                int id = StringHelper.ToInt(this.dgvMain.CurrentRow.Cells["条目ID"].Value.ToString());
+                int id = StringHelper.ToInt(this.dgvMain.CurrentRow.Cells[UIConsts.ItemId].Value.ToString());
                 Form frm = GetEditForm(id);
                 if (frm.ShowDialog() == DialogResult.OK)
                 {
@@ -406,7 +406,7 @@ namespace GARNELIO.Winform.Page
                 // bool. The result follows grid row order.
                 if ((bool)row.Cells[0].FormattedValue)
                 {
-                    ret.Add(StringHelper.ToInt(row.Cells["条目ID"].Value.ToString()));
+                    ret.Add(StringHelper.ToInt(row.Cells[UIConsts.ItemId].Value.ToString()));
                 }
             }
             return ret;
