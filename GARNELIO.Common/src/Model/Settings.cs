@@ -26,7 +26,7 @@ namespace GARNELIO.Common.Model
             DepositRate = 1;
             PayRate = 1;
             
-            Password = "88888888";
+            Password = Consts.DEFAULT_PASSWORD;
         }
 
         private string address;
