@@ -6,7 +6,7 @@ namespace GARNELIO.Common.Contract
 {
     public interface ITemplateComponent : IComponent<Template>
     {
-        IList<Template> GetAll(TemplateUseAt userAt);
+        IList<Template> GetAll(TemplateUseAt useAt);
 
         /// <summary>
         /// Returns a single template for the use, where GetAll returns a list.

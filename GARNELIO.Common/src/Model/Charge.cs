@@ -75,19 +75,19 @@ namespace GARNELIO.Common.Model
             get
             {
                 // A mode other than Month, Year or Permanent leaves DateTime.MinValue here.
-                DateTime TimeExpire = new DateTime();
+                DateTime timeExpire = new DateTime();
 
                 // AddMonths clamps the day to the month's length. A top-up created on the 31st
                 // expires on the last day of a shorter month.
                 if (ChargeMode == ChargeMode.Month)
-                     TimeExpire = TimeCreated.AddMonths(1);
+                     timeExpire = TimeCreated.AddMonths(1);
                 else
                     if (ChargeMode == ChargeMode.Year)
-                        TimeExpire = TimeCreated.AddYears(1);
+                        timeExpire = TimeCreated.AddYears(1);
                     else
                         if (ChargeMode == ChargeMode.Permanent)
-                            TimeExpire = TimeCreated.AddYears(100);
-                return TimeExpire;
+                            timeExpire = TimeCreated.AddYears(100);
+                return timeExpire;
             }
         }
     }

@@ -138,12 +138,12 @@ namespace GARNELIO.Common.Model
         /// <summary>
         /// 上次抄表 电度数
         /// </summary>
-        private decimal sPowerQuantity;
+        private decimal lastPowerQuantity;
 
         /// <summary>
         /// 上次抄表 水度数
         /// </summary>
-        private decimal sWaterQuantity;
+        private decimal lastWaterQuantity;
 
         /// <summary>
         /// 使用的模板
@@ -408,8 +408,7 @@ namespace GARNELIO.Common.Model
         }
 
         /// <summary>
-        /// The readings keep their own backing names (sPowerQuantity, sWaterQuantity), but they map
-        /// under the property names.
+        /// 备注
         /// </summary>
         [Property]
         public string Remark
@@ -424,14 +423,14 @@ namespace GARNELIO.Common.Model
         [Property]
         public decimal LastPowerQuantity
         {
-            get { return sPowerQuantity; }
-            set { sPowerQuantity = value; }
+            get { return lastPowerQuantity; }
+            set { lastPowerQuantity = value; }
         }
         [Property]
         public decimal LastWaterQuantity
         {
-            get { return sWaterQuantity; }
-            set { sWaterQuantity = value; }
+            get { return lastWaterQuantity; }
+            set { lastWaterQuantity = value; }
         }
         /// <summary>
         /// 使用的模板

@@ -487,12 +487,12 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i4=StringHelper.SubDecimalPart(Water, 3);
+                string i3=StringHelper.SubDecimalPart(Water, 3);
                 // An empty position prints "0" once the next higher position is non-empty. Blanks
                 // can then appear only before the first printed digit, never inside the amount.
-                if (!string.IsNullOrEmpty(WaterPartI4) && string.IsNullOrEmpty(i4))
-                    i4 = "0";
-                return i4;
+                if (!string.IsNullOrEmpty(WaterPartI4) && string.IsNullOrEmpty(i3))
+                    i3 = "0";
+                return i3;
             }
         }
 
@@ -502,10 +502,10 @@ namespace GARNELIO.Common.Model
             {
                 // WaterPartI3 in turn calls WaterPartI4, so each lower field re-evaluates the
                 // whole chain above it, including Water.
-                string i3 = StringHelper.SubDecimalPart(Water, 2);
-                if (!string.IsNullOrEmpty(WaterPartI3) && string.IsNullOrEmpty(i3))
-                    i3 = "0";
-                return i3;
+                string i2 = StringHelper.SubDecimalPart(Water, 2);
+                if (!string.IsNullOrEmpty(WaterPartI3) && string.IsNullOrEmpty(i2))
+                    i2 = "0";
+                return i2;
             }
         }
 
@@ -513,10 +513,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i2 = StringHelper.SubDecimalPart(Water, 1);
-                if (!string.IsNullOrEmpty(WaterPartI2) && string.IsNullOrEmpty(i2))
-                    i2 = "0";
-                return i2;
+                string i1 = StringHelper.SubDecimalPart(Water, 1);
+                if (!string.IsNullOrEmpty(WaterPartI2) && string.IsNullOrEmpty(i1))
+                    i1 = "0";
+                return i1;
             }
         }
 
@@ -556,10 +556,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i4 = StringHelper.SubDecimalPart(Power, 3);
-                if (!string.IsNullOrEmpty(PowerPartI4) && string.IsNullOrEmpty(i4))
-                    i4 = "0";
-                return i4;
+                string i3 = StringHelper.SubDecimalPart(Power, 3);
+                if (!string.IsNullOrEmpty(PowerPartI4) && string.IsNullOrEmpty(i3))
+                    i3 = "0";
+                return i3;
             }
         }
 
@@ -567,10 +567,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i3 = StringHelper.SubDecimalPart(Power, 2);
-                if (!string.IsNullOrEmpty(PowerPartI3) && string.IsNullOrEmpty(i3))
-                    i3 = "0";
-                return i3;
+                string i2 = StringHelper.SubDecimalPart(Power, 2);
+                if (!string.IsNullOrEmpty(PowerPartI3) && string.IsNullOrEmpty(i2))
+                    i2 = "0";
+                return i2;
             }
         }
 
@@ -578,10 +578,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i2 = StringHelper.SubDecimalPart(Power, 1);
-                if (!string.IsNullOrEmpty(PowerPartI2) && string.IsNullOrEmpty(i2))
-                    i2 = "0";
-                return i2;
+                string i1 = StringHelper.SubDecimalPart(Power, 1);
+                if (!string.IsNullOrEmpty(PowerPartI2) && string.IsNullOrEmpty(i1))
+                    i1 = "0";
+                return i1;
             }
         }
 
@@ -619,10 +619,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i4 = StringHelper.SubDecimalPart(Basic, 3);
-                if (!string.IsNullOrEmpty(BasicPartI4) && string.IsNullOrEmpty(i4))
-                    i4 = "0";
-                return i4;
+                string i3 = StringHelper.SubDecimalPart(Basic, 3);
+                if (!string.IsNullOrEmpty(BasicPartI4) && string.IsNullOrEmpty(i3))
+                    i3 = "0";
+                return i3;
             }
         }
 
@@ -630,10 +630,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i3 = StringHelper.SubDecimalPart(Basic, 2);
-                if (!string.IsNullOrEmpty(BasicPartI3) && string.IsNullOrEmpty(i3))
-                    i3 = "0";
-                return i3;
+                string i2 = StringHelper.SubDecimalPart(Basic, 2);
+                if (!string.IsNullOrEmpty(BasicPartI3) && string.IsNullOrEmpty(i2))
+                    i2 = "0";
+                return i2;
             }
         }
 
@@ -641,10 +641,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i2 = StringHelper.SubDecimalPart(Basic, 1);
-                if (!string.IsNullOrEmpty(BasicPartI2) && string.IsNullOrEmpty(i2))
-                    i2 = "0";
-                return i2;
+                string i1 = StringHelper.SubDecimalPart(Basic, 1);
+                if (!string.IsNullOrEmpty(BasicPartI2) && string.IsNullOrEmpty(i1))
+                    i1 = "0";
+                return i1;
             }
         }
 
@@ -682,10 +682,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i4 = StringHelper.SubDecimalPart(TV, 3);
-                if (!string.IsNullOrEmpty(TVPartI4) && string.IsNullOrEmpty(i4))
-                    i4 = "0";
-                return i4;
+                string i3 = StringHelper.SubDecimalPart(TV, 3);
+                if (!string.IsNullOrEmpty(TVPartI4) && string.IsNullOrEmpty(i3))
+                    i3 = "0";
+                return i3;
             }
         }
 
@@ -693,10 +693,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i3 = StringHelper.SubDecimalPart(TV, 2);
-                if (!string.IsNullOrEmpty(TVPartI3) && string.IsNullOrEmpty(i3))
-                    i3 = "0";
-                return i3;
+                string i2 = StringHelper.SubDecimalPart(TV, 2);
+                if (!string.IsNullOrEmpty(TVPartI3) && string.IsNullOrEmpty(i2))
+                    i2 = "0";
+                return i2;
             }
         }
 
@@ -704,10 +704,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i2 = StringHelper.SubDecimalPart(TV, 1);
-                if (!string.IsNullOrEmpty(TVPartI2) && string.IsNullOrEmpty(i2))
-                    i2 = "0";
-                return i2;
+                string i1 = StringHelper.SubDecimalPart(TV, 1);
+                if (!string.IsNullOrEmpty(TVPartI2) && string.IsNullOrEmpty(i1))
+                    i1 = "0";
+                return i1;
             }
         }
 
@@ -745,10 +745,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i4 = StringHelper.SubDecimalPart(Management, 3);
-                if (!string.IsNullOrEmpty(ManagementPartI4) && string.IsNullOrEmpty(i4))
-                    i4 = "0";
-                return i4;
+                string i3 = StringHelper.SubDecimalPart(Management, 3);
+                if (!string.IsNullOrEmpty(ManagementPartI4) && string.IsNullOrEmpty(i3))
+                    i3 = "0";
+                return i3;
             }
         }
 
@@ -756,10 +756,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i3 = StringHelper.SubDecimalPart(Management, 2);
-                if (!string.IsNullOrEmpty(ManagementPartI3) && string.IsNullOrEmpty(i3))
-                    i3 = "0";
-                return i3;
+                string i2 = StringHelper.SubDecimalPart(Management, 2);
+                if (!string.IsNullOrEmpty(ManagementPartI3) && string.IsNullOrEmpty(i2))
+                    i2 = "0";
+                return i2;
             }
         }
 
@@ -767,10 +767,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i2 = StringHelper.SubDecimalPart(Management, 1);
-                if (!string.IsNullOrEmpty(ManagementPartI2) && string.IsNullOrEmpty(i2))
-                    i2 = "0";
-                return i2;
+                string i1 = StringHelper.SubDecimalPart(Management, 1);
+                if (!string.IsNullOrEmpty(ManagementPartI2) && string.IsNullOrEmpty(i1))
+                    i1 = "0";
+                return i1;
             }
         }
 
@@ -808,10 +808,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i4 = StringHelper.SubDecimalPart(Garbage, 3);
-                if (!string.IsNullOrEmpty(GarbagePartI4) && string.IsNullOrEmpty(i4))
-                    i4 = "0";
-                return i4;
+                string i3 = StringHelper.SubDecimalPart(Garbage, 3);
+                if (!string.IsNullOrEmpty(GarbagePartI4) && string.IsNullOrEmpty(i3))
+                    i3 = "0";
+                return i3;
             }
         }
 
@@ -819,10 +819,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i3 = StringHelper.SubDecimalPart(Garbage, 2);
-                if (!string.IsNullOrEmpty(GarbagePartI3) && string.IsNullOrEmpty(i3))
-                    i3 = "0";
-                return i3;
+                string i2 = StringHelper.SubDecimalPart(Garbage, 2);
+                if (!string.IsNullOrEmpty(GarbagePartI3) && string.IsNullOrEmpty(i2))
+                    i2 = "0";
+                return i2;
             }
         }
 
@@ -830,10 +830,10 @@ namespace GARNELIO.Common.Model
         {
             get 
             {
-                string i2 = StringHelper.SubDecimalPart(Garbage, 1);
-                if (!string.IsNullOrEmpty(GarbagePartI2) && string.IsNullOrEmpty(i2))
-                    i2 = "0";
-                return i2;
+                string i1 = StringHelper.SubDecimalPart(Garbage, 1);
+                if (!string.IsNullOrEmpty(GarbagePartI2) && string.IsNullOrEmpty(i1))
+                    i1 = "0";
+                return i1;
             }
         }
 

@@ -435,10 +435,10 @@ namespace GARNELIO.Common.Model
 			return false;
 		}
 
-		public bool HasRole(Role task)
+		public bool HasRole(Role role)
 		{
 			// Reading Roles first adds Guest, so HasRole(Guest) is always true.
-			return Roles.Contains(task);
+			return Roles.Contains(role);
 		}
 
 		public bool IsGuest
