@@ -118,7 +118,7 @@ namespace GARNELIO.Common.Model
         /// New contracts start at the moment they are constructed; a loaded record gets the stored
         /// value instead.
         /// </summary>
-        private DateTime? timeStart = new DateTime?(DateTime.Now);
+        private DateTime? timeStart = DateTime.Now;
 
         /// <summary>
         /// 截止日期
