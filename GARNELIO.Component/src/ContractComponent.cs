@@ -32,8 +32,7 @@ namespace GARNELIO.Component
             exp = Expression.And(exp, Expression.Eq("Organization", ServerApplication.Organization));            
             dc.Add(exp);
             // Ordering by ID descending makes FindFirst return the most recent match.
-            var victim = ActiveRecordMediator<Contract>.FindFirst(dc, new Order("ID", false));
-            return victim;
+            return ActiveRecordMediator<Contract>.FindFirst(dc, new Order("ID", false));
         }
 
         public override OperateResult Create(Contract obj)
@@ -55,7 +54,7 @@ namespace GARNELIO.Component
             }
             else
             {
-                // Any status other than Book is forced to Normal, and the room is marked as held.
+                // Any status other than Booked is forced to Using, and the room is marked as rented.
                 obj.Status = ContractStatus.Using;
                 obj.Room.Status = RoomStatus.Rented;
             }
@@ -88,8 +87,7 @@ namespace GARNELIO.Component
             // New customers without both a name and a phone are never saved.
             if (obj.Customer.IsNew && !string.IsNullOrEmpty(obj.Customer.Name) && !string.IsNullOrEmpty(obj.Customer.Phone))
             {
-                ICustomerComponent c = ServerApplication.ComponentFactory.Create<ICustomerComponent>();
-                var customer = c.GetByPhone(obj.Customer.Phone);
+                var customer = ServerApplication.ComponentFactory.Create<ICustomerComponent>().GetByPhone(obj.Customer.Phone);
                 if (customer != null)
                 {
                     customer.Name = obj.Customer.Name;
@@ -136,8 +134,8 @@ namespace GARNELIO.Component
             {
                 isClose = true;
                 IReceiptComponent rc = ServerApplication.ComponentFactory.Create<IReceiptComponent>();
-                var ll = rc.GetByRoom(obj.Room, ReceiptStatus.UnPay);
-                if (ll != null && ll.Count > 0)
+                var unpaid = rc.GetByRoom(obj.Room, ReceiptStatus.UnPay);
+                if (unpaid != null && unpaid.Count > 0)
                 {
                     return new OperateResult { IsSucced = false, Message = string.Format("房间{0}有待收租金，请先完成收租！", obj.Room.RoomNumber) };
                 }
@@ -181,7 +179,7 @@ namespace GARNELIO.Component
 
         /// <summary>
         /// For receipts, from the 25th onward the target month moves forward by seven days into
-        /// next month. Rooms already receipted in that month are excluded, and only Normal
+        /// next month. Rooms already receipted in that month are excluded, and only Using
         /// contracts are kept.
         /// </summary>
         public IList<Contract> Search(SearchArgs args, int pageIndex, int pageSize, out int totalResult, bool forReceipt)
@@ -215,14 +213,7 @@ namespace GARNELIO.Component
         {
             var exp = GetCriterion(args);
             exp = Expression.And(exp, Expression.Eq("Status", ContractStatus));
-            try
-            {
-                return base.Search(exp, pageIndex, pageSize, out totalResult);
-            }
-            catch (Exception ex)
-            {
-                throw ex;
-            }
+            return base.Search(exp, pageIndex, pageSize, out totalResult);
         }
 
         public ContractStatus ContractStatus

@@ -106,10 +106,9 @@ namespace GARNELIO.Component
             return "手机号码为：" + model.Phone + " 的租户已存在！";
         }
 
-        public Customer GetByWeixinOpenID(string weixinNo)
+        public Customer GetByWeixinOpenID(string openid)
         {
-            ICriterion criteron = Restrictions.Eq("WeixinOpenID", weixinNo);
-            return EntityMediator<Customer>.FindOneOrDefault(criteron);
+            return EntityMediator<Customer>.FindOneOrDefault(Restrictions.Eq("WeixinOpenID", openid));
         }
 
         public OperateResult BindWeinxin(string openid, string phone)

@@ -19,7 +19,7 @@ namespace GARNELIO.Component
             DataTable result = null;
             string monthField = "MONTH";
             string modeText = "月";
-            decimal tota = 0;
+            decimal total = 0;
             // Any mode other than Year or Month keeps the monthly defaults.
             switch (mode)
             {
@@ -45,15 +45,15 @@ namespace GARNELIO.Component
             }
             // The total sums the Total values of the grouped rows, converting each with ToDecimal.
             // Rows of 10 and 20 give 30.
-            foreach (var dr in result.Rows)
+            foreach (DataRow dr in result.Rows)
             {
-                tota += StringHelper.ToDecimal(((DataRow)dr)["Total"]);
+                total += StringHelper.ToDecimal(dr["Total"]);
             }
             var summaryRow = result.NewRow();
 
             // The total row is written by column position, so the query must return Total first
             // and the label second.
-            summaryRow[0] = tota;
+            summaryRow[0] = total;
             summaryRow[1] = "合计";
             result.Rows.Add(summaryRow);
             return result;
@@ -88,14 +88,14 @@ namespace GARNELIO.Component
                 }
                 result = sqlExecuter.ExecuteDatatable(sql);
             }
-            decimal tt = 0;
-            foreach (var dr in result.Rows)
+            decimal total = 0;
+            foreach (DataRow dr in result.Rows)
             {
-                tt += StringHelper.ToDecimal(((DataRow)dr)["Total"]);
+                total += StringHelper.ToDecimal(dr["Total"]);
             }
             var summaryRow = result.NewRow();
 
-            summaryRow[0] = tt;
+            summaryRow[0] = total;
             summaryRow[1] = "合计";
             result.Rows.Add(summaryRow);
             return result;

@@ -203,11 +203,11 @@ namespace GARNELIO.Component
         {
             OperateResult result = new OperateResult();
 
-            string password = number.ToUpper();
-            string loginPassword = Base64StringCryptor.Encrypt(phone, password);
+            string roomNumber = number.ToUpper();
+            string loginPassword = Base64StringCryptor.Encrypt(phone, roomNumber);
 
             NHibernate.Criterion.ICriterion crit = NHibernate.Criterion.Restrictions.And(
-                NHibernate.Criterion.Restrictions.Eq("RoomNumber", password)
+                NHibernate.Criterion.Restrictions.Eq("RoomNumber", roomNumber)
                 , NHibernate.Criterion.Restrictions.Eq("Password", loginPassword));
 
 

@@ -18,12 +18,12 @@ namespace GARNELIO.Component
         /// </summary>
         public Settings Get()
         {
-            var victim = EntityMediator<Settings>.FindOneOrDefault(Expression.Eq("Organization", ServerApplication.User.Organization));
-            if (victim == null)
+            var settings = EntityMediator<Settings>.FindOneOrDefault(Expression.Eq("Organization", ServerApplication.User.Organization));
+            if (settings == null)
             {
-                victim = new Settings();
+                settings = new Settings();
             }
-            return victim;
+            return settings;
         }
 
         public override Light.Utility.OperateResult Create(Settings obj)
