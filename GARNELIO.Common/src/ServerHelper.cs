@@ -29,14 +29,14 @@ namespace GARNELIO.Common
 
         /// <summary>
         /// The numeral standing before the unit in an amount written out in words, with or without
-        /// spaces between the characters; 零 where the unit is absent. In 壹仟零柒拾捌元零角伍分 the
-        /// unit 拾 gives 柒 and 佰 gives 零.
+        /// spaces between the characters; 零 where the unit is absent or another unit stands before
+        /// it. In 壹仟零柒拾捌元零角伍分 the unit 拾 gives 柒 and 佰 gives 零; in 伍佰元 元 gives 零.
         /// </summary>
         public static string GetChineseNumber(string chineseCurrency, char unit)
         {
             string text = chineseCurrency.Replace(" ", "");
             int index = text.IndexOf(unit);
-            return index > 0 ? text[index - 1].ToString() : "零";
+            return index > 0 && "零壹贰叁肆伍陆柒捌玖".IndexOf(text[index - 1]) >= 0 ? text[index - 1].ToString() : "零";
         }
     }
 }

@@ -89,7 +89,9 @@ namespace GARNELIO.Tests
         [Fact]
         public void CheckedBillsArePrintedThroughPageSetupAndPreview()
         {
-            TestDb.Create<IReceiptComponent>().Create(new Receipt { Room = new Room { RoomNumber = number, Address = "打印路", Price = 500 }, Basic = 500 });
+            var bill = new Receipt { Room = new Room { RoomNumber = number, Address = "打印路", Price = 500 }, Basic = 500 };
+            TestDb.Create<IReceiptComponent>().Create(bill);
+            Assert.Equal("零伍零零零零", bill.CN_Qian + bill.CN_Bai + bill.CN_Shi + bill.CN_Yuan + bill.CN_Jiao + bill.CN_Fen);
             Ui.Search(page, number);
             Ui.Begin(() => main.FuncBtn_Click(FuncBtn.Print));
             Assert.Equal("请选择要打印的单据！", Ui.Answer("OK"));
